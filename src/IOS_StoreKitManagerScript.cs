@@ -32,6 +32,7 @@ public class IOS_StoreKitManagerScript : MonoBehaviour
 
 	public static void PurchaseItem( string itemID )
 	{
+		_purchaseItem(itemID);
 	}
 
     public static void RestoreProducts()

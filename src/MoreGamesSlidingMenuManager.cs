@@ -43,7 +43,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour
 
 	public void rateusButtonClicked()
 	{
-		ControllerScript.hasUserRatedApp();
+		ControllerScript.userHasRatedApp();
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.cyvetor.play.real.basketball.games.league");
 	}
 

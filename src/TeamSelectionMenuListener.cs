@@ -87,11 +87,11 @@ public class TeamSelectionMenuListener : MonoBehaviour
 	{
 		if (gameObject.name.Equals("DownArrow_1"))
 		{
-			TeamSelectionManager.instance.selectNextTeam(1);
+			downArrowClicked();
 		}
 		else if (gameObject.name.Equals("UpArrow_1"))
 		{
-			TeamSelectionManager.instance.selectPreviousTeam(1);
+			upArrowClicked();
 		}
 		else if (gameObject.name.Equals("StartButton"))
 		{

@@ -1,0 +1,111 @@
+// A plain stand-in of the Heyzap ad kit, written from how the scripts call it; this is not the
+// kit's own code. There is no ad network here: nothing leaves the machine, and every Show is logged.
+using UnityEngine;
+
+namespace Heyzap
+{
+	public static class HeyzapAds
+	{
+		/// <summary>Starts the kit, which fetches the first interstitial.</summary>
+		public static void Start (string publisherId, int flags)
+		{
+			Debug.Log("Heyzap: started");
+			HZInterstitialAd.Fetch();
+		}
+	}
+
+	/// <summary>A full screen ad: available once fetched, used up by Show.</summary>
+	public static class HZInterstitialAd
+	{
+		static bool fetched;
+
+		public static void Fetch () { fetched = true; }
+		public static bool IsAvailable () { return fetched; }
+
+		public static void Show ()
+		{
+			if (!fetched) return;
+			fetched = false;
+			Debug.Log("Heyzap: interstitial shown");
+		}
+	}
+
+	/// <summary>A video ad: available once fetched, used up by Show.</summary>
+	public static class HZVideoAd
+	{
+		static bool fetched;
+
+		public static void Fetch () { fetched = true; }
+		public static bool IsAvailable () { return fetched; }
+
+		public static void Show ()
+		{
+			if (!fetched) return;
+			fetched = false;
+			Debug.Log("Heyzap: video shown");
+		}
+	}
+
+	/// <summary>
+	/// A rewarded video: available once fetched, used up by Show. A shown video is watched to the
+	/// end: the display listener hears "incentivized_result_complete". When no listener is set
+	/// yet, the result goes to the next one set (the real kit reports after the video has played).
+	/// </summary>
+	public static class HZIncentivizedAd
+	{
+		public delegate void AdDisplayListener (string adState, string adTag);
+
+		static bool fetched;
+		static bool resultPending;
+		static AdDisplayListener listener;
+
+		public static void Fetch () { fetched = true; }
+		public static bool IsAvailable () { return fetched; }
+
+		public static void SetDisplayListener (AdDisplayListener displayListener)
+		{
+			listener = displayListener;
+			if (resultPending && listener != null) Report();
+		}
+
+		public static void Show ()
+		{
+			if (!fetched) return;
+			fetched = false;
+			Debug.Log("Heyzap: rewarded video shown");
+			resultPending = true;
+			if (listener != null) Report();
+		}
+
+		static void Report ()
+		{
+			resultPending = false;
+			listener("incentivized_result_complete", "default");
+		}
+	}
+
+	public class HZBannerShowOptions
+	{
+		public const string POSITION_TOP = "top";
+		public const string POSITION_BOTTOM = "bottom";
+
+		public string Position = POSITION_BOTTOM;
+	}
+
+	public static class HZBannerAd
+	{
+		/// <summary>Whether the banner is on screen.</summary>
+		public static bool IsShowing { get; private set; }
+
+		public static void ShowWithOptions (HZBannerShowOptions options)
+		{
+			IsShowing = true;
+			Debug.Log("Heyzap: banner shown at the " + ((options != null) ? options.Position : HZBannerShowOptions.POSITION_BOTTOM));
+		}
+
+		public static void Hide ()
+		{
+			IsShowing = false;
+		}
+	}
+}
