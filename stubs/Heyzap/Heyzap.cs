@@ -14,36 +14,40 @@ namespace Heyzap
 		}
 	}
 
-	/// <summary>A full screen ad: available once fetched, used up by Show.</summary>
-	public static class HZInterstitialAd
+	/// <summary>Ads of one kind: available once fetched, used up by Show.</summary>
+	class Stock
 	{
-		static bool fetched;
+		bool fetched;
 
-		public static void Fetch () { fetched = true; }
-		public static bool IsAvailable () { return fetched; }
+		internal void Fetch () { fetched = true; }
+		internal bool IsAvailable () { return fetched; }
 
-		public static void Show ()
+		/// <summary>Shows the fetched ad; false when there is none.</summary>
+		internal bool Show (string kind)
 		{
-			if (!fetched) return;
+			if (!fetched) return false;
 			fetched = false;
-			Debug.Log("Heyzap: interstitial shown");
+			Debug.Log("Heyzap: " + kind + " shown");
+			return true;
 		}
 	}
 
-	/// <summary>A video ad: available once fetched, used up by Show.</summary>
+	public static class HZInterstitialAd
+	{
+		static Stock stock = new Stock();
+
+		public static void Fetch () { stock.Fetch(); }
+		public static bool IsAvailable () { return stock.IsAvailable(); }
+		public static void Show () { stock.Show("interstitial"); }
+	}
+
 	public static class HZVideoAd
 	{
-		static bool fetched;
+		static Stock stock = new Stock();
 
-		public static void Fetch () { fetched = true; }
-		public static bool IsAvailable () { return fetched; }
-
-		public static void Show ()
-		{
-			if (!fetched) return;
-			fetched = false;
-			Debug.Log("Heyzap: video shown");
-		}
+		public static void Fetch () { stock.Fetch(); }
+		public static bool IsAvailable () { return stock.IsAvailable(); }
+		public static void Show () { stock.Show("video"); }
 	}
 
 	/// <summary>
@@ -55,12 +59,12 @@ namespace Heyzap
 	{
 		public delegate void AdDisplayListener (string adState, string adTag);
 
-		static bool fetched;
+		static Stock stock = new Stock();
 		static bool resultPending;
 		static AdDisplayListener listener;
 
-		public static void Fetch () { fetched = true; }
-		public static bool IsAvailable () { return fetched; }
+		public static void Fetch () { stock.Fetch(); }
+		public static bool IsAvailable () { return stock.IsAvailable(); }
 
 		public static void SetDisplayListener (AdDisplayListener displayListener)
 		{
@@ -70,9 +74,7 @@ namespace Heyzap
 
 		public static void Show ()
 		{
-			if (!fetched) return;
-			fetched = false;
-			Debug.Log("Heyzap: rewarded video shown");
+			if (!stock.Show("rewarded video")) return;
 			resultPending = true;
 			if (listener != null) Report();
 		}
