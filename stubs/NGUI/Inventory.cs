@@ -16,7 +16,6 @@ public class InvBaseItem
 	public Slot slot = Slot.None;
 	public int minItemLevel = 1;
 	public int maxItemLevel = 50;
-	public string iconName = "";
 	/// <summary>The prefab shown on the attachment point when the item is equipped.</summary>
 	public GameObject attachment;
 
@@ -140,21 +139,18 @@ public abstract class UIItemSlot : MonoBehaviour
 	public static InvGameItem mDraggedItem;
 
 	public UILabel label;
-	public UISprite icon;
 
 	protected abstract InvGameItem observedItem { get; }
 	protected abstract InvGameItem Replace (InvGameItem item);
 
-	// Protected rather than private so a lookup on the derived slot class finds them.
-	protected void OnClick ()
+	void OnClick ()
 	{
 		if (mDraggedItem != null || observedItem != null) mDraggedItem = Replace(mDraggedItem);
 	}
 
-	protected void Update ()
+	void Update ()
 	{
 		InvGameItem item = observedItem;
 		if (label != null) label.text = (item != null) ? item.name : "";
-		if (icon != null) icon.spriteName = (item != null && item.baseItem != null) ? item.baseItem.iconName : "";
 	}
 }

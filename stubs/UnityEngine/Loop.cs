@@ -14,9 +14,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public class YieldInstruction { }
@@ -102,11 +100,9 @@ namespace UnityEngine
 
 		internal static void Frame()
 		{
-			Time.frameCount++;
 			Time.unscaledDeltaTime = Host.FrameTime;
 			Time.deltaTime = Host.FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += Time.unscaledDeltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			foreach (Behaviour b in Behaviours()) if (Runs(b)) StartIfNeeded(b);
 			if (Time.timeScale > 0) { Each(Behaviours(), "FixedUpdate"); Physics.Step(); }
@@ -141,7 +137,6 @@ namespace UnityEngine
 				Application.loadedLevelName = level is int i ? Host.Scenes[i] : (string)level;
 				Time.timeSinceLevelLoad = 0;
 				Debug.Log("Loaded level " + Application.loadedLevel + " (" + Application.loadedLevelName + ")");
-				Host.LevelLoaded?.Invoke(Application.loadedLevelName);
 			}
 		}
 		static void DestroyObject(GameObject g)
@@ -194,11 +189,9 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 0.02f;
 		public static string[] Scenes = new string[0];
-		/// <summary>Called after a level is loaded, with its name, so that the host can make the scene's objects.</summary>
-		public static Action<string> LevelLoaded;
 		/// <summary>Packages that the Android device reports as installed.</summary>
 		public static List<string> InstalledPackages = new List<string>();
-		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+		internal static readonly string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		/// <summary>Empties the scene and the loop, and reads PlayerPrefs from the data folder (kept between resets with the same folder).</summary>
 		public static void Reset(string dataFolder)
@@ -206,11 +199,10 @@ namespace UnityEngine
 			foreach (GameObject g in Scene.objects.ToList()) { g.destroyed = true; }
 			Scene.objects.Clear();
 			Loop.destroyQueue.Clear(); Loop.invokes.Clear(); Loop.routines.Clear(); Loop.levelToLoad = null;
-			Time.timeScale = 1; Time.time = Time.unscaledTime = Time.timeSinceLevelLoad = 0; Time.frameCount = 0;
+			Time.timeScale = 1; Time.time = Time.timeSinceLevelLoad = 0;
 			Random.InitState(0);
 			Physics.touching.Clear();
 			InstalledPackages.Clear();
-			LevelLoaded = null;
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = Scenes.Length > 0 ? Scenes[0] : "";
 			Directory.CreateDirectory(dataFolder);

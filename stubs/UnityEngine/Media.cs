@@ -46,9 +46,7 @@ namespace UnityEngine
 		public float normalizedTime;
 		public float length = 1f;
 		public bool playing;
-		public WrapMode wrapMode;
 	}
-	public enum WrapMode { Once, Loop }
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -68,7 +66,7 @@ namespace UnityEngine
 				if (s.playing)
 				{
 					s.normalizedTime += Time.deltaTime / s.length;
-					if (s.normalizedTime >= 1) { if (s.wrapMode == WrapMode.Loop) s.normalizedTime -= 1; else s.playing = false; }
+					if (s.normalizedTime >= 1) s.playing = false;
 				}
 		}
 	}

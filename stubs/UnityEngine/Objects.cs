@@ -169,7 +169,6 @@ namespace UnityEngine
 			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
 			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		/// <summary>Setting the parent keeps the world position and rotation, as in Unity.</summary>
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }

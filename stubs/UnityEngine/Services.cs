@@ -53,10 +53,7 @@ namespace UnityEngine
 		public static int height = 768;
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return Loop.levelToLoad == null; } }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Application
 	{
