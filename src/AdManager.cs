@@ -11,7 +11,7 @@ public class AdManager : MonoBehaviour
 
 	/// <summary>
 	/// Shows or hides the banner, and counts the state: once it has come its show-after count of
-	/// times a full-screen ad is due, and stays due until the controller shows one.
+	/// times, its full-screen ad is shown, or stays due there until the controller can show one.
 	/// </summary>
 	public void ChangeState()
 	{
@@ -59,20 +59,21 @@ public class AdManager : MonoBehaviour
 		}
 
 		int state = (int)AdConstants.currentState;
-		if (++stateCounts[state] >= showAfterCount)
+		if (++stateCounts[state] >= showAfterCount && (isOn(interstitial) || isOn(video)))
 		{
-			stateCounts[state] = 0;
+			// The controller clears the flag once it has shown an ad; then the count starts again.
 			AdConstants.shouldAdDisplay = true;
-		}
-		if (AdConstants.shouldAdDisplay)
-		{
 			if (isOn(interstitial))
 			{
 				mediation.ShowInterstitialAd();
 			}
-			else if (isOn(video))
+			else
 			{
 				mediation.ShowVideoAd();
+			}
+			if (!AdConstants.shouldAdDisplay)
+			{
+				stateCounts[state] = 0;
 			}
 		}
 	}

@@ -251,8 +251,7 @@ public class ServiceTests : GameTest
 		A.fOnGameoverBanner = "false"; A.fOnGameoverInterstital = "true"; A.fOnGameoverVideo = "false"; A.fOnGameoverShowAfterCount = 2;
 		A.fOnPauseBanner = A.fOnPauseInterstital = "false"; A.fOnPauseVideo = "true"; A.fOnPauseShowAfterCount = 1;
 		ads.ChangeState();
-		Assert.True(HZBannerAd.IsShowing && A.shouldAdDisplay);
-		A.shouldAdDisplay = false;
+		Assert.True(HZBannerAd.IsShowing && !A.shouldAdDisplay);
 		A.currentState = A.States.OnGameOver;
 		ads.ChangeState();
 		Assert.False(HZBannerAd.IsShowing || A.shouldAdDisplay || Logged("interstitial shown"));

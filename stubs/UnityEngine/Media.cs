@@ -159,5 +159,5 @@ namespace UnityEngine
 namespace UnityEngine.UI
 {
 	/// <summary>Unity's UI namespace; the scripts import it and use nothing from it.</summary>
-	public class Text : UnityEngine.Behaviour { public string text; }
+	public class Text : UnityEngine.Behaviour { }
 }
