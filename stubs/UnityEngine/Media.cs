@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -112,6 +113,7 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public string text { get; private set; } = "";
 		readonly Task fetch;
+		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		static readonly HttpClient client = new HttpClient();
 
 		public WWW(string url)
@@ -119,12 +121,13 @@ namespace UnityEngine
 			this.url = url;
 			fetch = Task.Run(async () =>
 			{
-				try { text = url.StartsWith("file://") ? File.ReadAllText(new Uri(url).LocalPath) : await client.GetStringAsync(url); }
+				try { text = url.StartsWith("file://") ? File.ReadAllText(new Uri(url).LocalPath) : await client.GetStringAsync(url, cancel.Token); }
 				catch (Exception e) { error = e.Message; }
 			});
 		}
 		public bool isDone { get { return fetch.IsCompleted; } }
-		public void Dispose() { }
+		/// <summary>Drops a request that is still running.</summary>
+		public void Dispose() { cancel.Cancel(); }
 	}
 
 	/// <summary>The Android device: the current activity's package manager lists the packages that the host names.</summary>
