@@ -51,6 +51,9 @@ public abstract class GameTest
 		return t.gameObject;
 	}
 
+	protected static string Text(GameObject root, string path) { return Child(root, path).GetComponent<UILabel>().text; }
+	protected static string Sprite(GameObject root, string path) { return Child(root, path).GetComponent<UISprite>().spriteName; }
+
 	/// <summary>Taps the button at that path, then runs a frame.</summary>
 	protected static void Tap(GameObject root, string path)
 	{

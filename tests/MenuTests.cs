@@ -12,8 +12,6 @@ using Mode = GameModeManager.GameMode;
 /// <summary>Start and menu screens: loader, mode selection, settings, team selection, versus, story, achievement dialog, more-games menu, skip.</summary>
 public class MenuTests : GameTest
 {
-	static string Text(GameObject r, string p) { return Child(r, p).GetComponent<UILabel>().text; }
-	static string Sprite(GameObject r, string p) { return Child(r, p).GetComponent<UISprite>().spriteName; }
 	static bool Has(GameObject r, string p) { try { Child(r, p); return true; } catch (ArgumentException) { return false; } }
 	static GameObject Part(Component owner, string name) { GameObject g = new GameObject(name); g.transform.SetParent(owner.transform); return g; }
 	static HeaderBarListener Header()

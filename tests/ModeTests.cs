@@ -6,8 +6,6 @@ using Mode = GameModeManager.GameMode;
 /// <summary>Knockout bracket and match end, victory, round summary and the World Cup screens.</summary>
 public class ModeTests : GameTest
 {
-	static string Text(GameObject r, string path) { return Child(r, path).GetComponent<UILabel>().text; }
-	static string Flag(GameObject r, string path) { return Child(r, path).GetComponent<UISprite>().spriteName; }
 	static bool Has(GameObject r, string name) { return r.transform.Cast<Transform>().Any(t => t.name == name); }
 	static UILabel Label() { return Make<UILabel>("Label"); }
 	static void Team(string team, Mode mode) { GameConstants.mySelectedTeam = team; GameConstants.saveMySelectedTeam(); GameModeManager.mode = mode; }
@@ -45,8 +43,8 @@ public class ModeTests : GameTest
 		GameObject b = Open("Menus/SuddenDeathTournament");
 		Assert.Equal(new[] { 0, 1, 2 }, Unlocked(b));
 		Assert.Equal(Color.yellow, Child(b, "Bracket/Slot2/Flag/Highlight").GetComponent<UISprite>().color);
-		Assert.Equal("Brazil", Flag(b, "Bracket/Slot0/Flag"));
-		Assert.Equal("Austrailia", Flag(b, "Bracket/Slot6/Flag"));
+		Assert.Equal("Brazil", Sprite(b, "Bracket/Slot0/Flag"));
+		Assert.Equal("Austrailia", Sprite(b, "Bracket/Slot6/Flag"));
 		Assert.Equal("AUS", Text(b, "Bracket/Slot6/Name"));
 		Assert.Equal("Russia", ControllerScript.team2);
 		Assert.Equal("knockout all teams.", Text(b, "Message"));
@@ -92,7 +90,7 @@ public class ModeTests : GameTest
 		Assert.Equal("20", Text(m, "Coins"));
 		Assert.Equal("21-15", Text(m, "Goals"));
 		Assert.Equal("Russia", Text(m, "Team2/Name"));
-		Assert.Equal("Spain", Flag(m, "Team1/Flag"));
+		Assert.Equal("Spain", Sprite(m, "Team1/Flag"));
 		Tap(m, "NextMatch");
 		koGameConstants.LoadSuddenDeathTournament();
 		Assert.Equal(4, koGameConstants.suddenDeathMatchNumber);
@@ -236,7 +234,7 @@ public class ModeTests : GameTest
 		Assert.Null(Screen("SummaryMenu"));
 	}
 
-	static string[] Row(GameObject g, string group) { return Enumerable.Range(0, 4).Select(i => Flag(g, group + "/Row" + i + "/Flag")).ToArray(); }
+	static string[] Row(GameObject g, string group) { return Enumerable.Range(0, 4).Select(i => Sprite(g, group + "/Row" + i + "/Flag")).ToArray(); }
 
 	[Fact]
 	public void WorldCupGroupsPutOwnTeamFirstAndOpenTheFirstOpponent()
@@ -282,7 +280,7 @@ public class ModeTests : GameTest
 		Assert.Equal(ownPoints > 2 ? "Spain" : "USA", wcGroupStage.a1);
 		Assert.NotNull(Screen(next.Split('/')[1]));
 		Assert.Equal(ownPoints > 2, Screen("wcGroupStage") == null);
-		if (ownPoints > 2) Assert.Equal("Spain", Flag(Screen("wcKnockOuts"), "QuarterFinals/Q0"));
+		if (ownPoints > 2) Assert.Equal("Spain", Sprite(Screen("wcKnockOuts"), "QuarterFinals/Q0"));
 	}
 
 	[Fact]
@@ -317,9 +315,9 @@ public class ModeTests : GameTest
 		Qualified();
 		ControllerScript.winningTeam = "Spain";
 		GameObject k = Open("Menus/wcKnockOuts");
-		string[] q = Enumerable.Range(0, 8).Select(i => Flag(k, "QuarterFinals/Q" + i)).ToArray();
+		string[] q = Enumerable.Range(0, 8).Select(i => Sprite(k, "QuarterFinals/Q" + i)).ToArray();
 		Assert.Equal(new[] { "Spain", "Brazil", "China", "Mexico", "USA", "Turkey", "Angola", "Germany" }, q);
-		Assert.Equal("", Flag(k, "SemiFinals/S0"));
+		Assert.Equal("", Sprite(k, "SemiFinals/S0"));
 		Tap(k, "Next");
 		Assert.Equal(Mode.QUARTERFINAL, GameModeManager.mode);
 		Assert.Equal("Brazil", Text(Screen("VersusMenu"), "Opponent/Name"));
@@ -337,7 +335,7 @@ public class ModeTests : GameTest
 		ControllerScript.winningTeam = winner;
 		wcGameConstants.wcknockoutMatch = round;
 		GameObject k = Open("Menus/wcKnockOuts");
-		Assert.Equal(shown, Flag(k, slot));
+		Assert.Equal(shown, Sprite(k, slot));
 		if (round == 3)
 		{
 			Assert.False(Has(k, "Next"));
