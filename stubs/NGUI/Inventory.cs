@@ -18,9 +18,6 @@ public class InvBaseItem
 	public int maxItemLevel = 50;
 	/// <summary>The prefab shown on the attachment point when the item is equipped.</summary>
 	public GameObject attachment;
-
-	/// <summary>Same as id16.</summary>
-	public int id { get { return id16; } set { id16 = value; } }
 }
 
 /// <summary>
