@@ -111,6 +111,8 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
     {
 		Time.timeScale = 1;
 		isRestartButtonClicked = true;
+		AlertDialogManager.AlertDialogConfirmButtonClicked -=
+			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 		AlertDialogManager.AlertDialogConfirmButtonClicked +=
 			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 		

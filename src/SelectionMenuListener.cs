@@ -56,7 +56,9 @@ public class SelectionMenuListener : MainMenuListener
 					if(GameConstants.coinsToUnlockWorldCup <= GameConstants.getCoins()){
 						// Tells the shared confirm handler which mode to unlock.
 						isWorldcupGoingToUnlock = true;
+						isTournmaentGoingToUnlock = false;
 						// The handler is on a static event and is removed in OnDestroy.
+						AlertDialogManager.AlertDialogConfirmButtonClicked-=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 						AlertDialogManager.AlertDialogConfirmButtonClicked+=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 						AlertDialogManager.descriptionText = "ENTRY FEE FOR WORLDCUP: \n" + GameConstants.coinsToUnlockWorldCup + " coins";
 						AlertDialogManager.prizeValue = wcGameConstants.coinsToWinCup;
@@ -103,6 +105,8 @@ public class SelectionMenuListener : MainMenuListener
 				} else {
 					if(GameConstants.coinsToUnlockTournament <= GameConstants.getCoins()){
 						isTournmaentGoingToUnlock = true;
+						isWorldcupGoingToUnlock = false;
+						AlertDialogManager.AlertDialogConfirmButtonClicked-=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 						AlertDialogManager.AlertDialogConfirmButtonClicked+=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 						AlertDialogManager.descriptionText = "ENTRY FEE FOR TOURNAMENT: \n" + GameConstants.coinsToUnlockTournament + " coins"; 
 						AlertDialogManager.prizeValue = GameConstants.coinsEarntournamentWin;

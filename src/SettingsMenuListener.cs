@@ -195,6 +195,12 @@ public class SettingsMenuListener : MonoBehaviour {
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	}
 
+	void OnDestroy()
+	{
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
+		AlertDialogManager.AlertDialogCancelButtonClicked -= AlertDialogCancelButtonClicked;
+	}
+
 	public void ChangeTeam()
 	{
 		MenuManager.state = MenuManager.MenuState.TEAM_SELECTION_MENU;

@@ -259,6 +259,7 @@ public class wcGroupStage : MonoBehaviour
 	{
 		if(wcGameConstants.wcknockoutMatch==3)
 		{
+			AlertDialogManager.AlertDialogConfirmButtonClicked -= resetWorldCupAllSettings;
 			AlertDialogManager.AlertDialogConfirmButtonClicked += resetWorldCupAllSettings;
 			AlertDialogManager.descriptionText="reset the tournament? all changes will be lost.";
 			AlertDialogManager.enableCloseButton=true;
@@ -280,6 +281,10 @@ public class wcGroupStage : MonoBehaviour
 		resetCount=0;
 		Destroy (transform.root.gameObject);
 		AlertDialogManager.AlertDialogConfirmButtonClicked -= resetWorldCupAllSettings;	
+	}
+	void OnDestroy()
+	{
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= resetWorldCupAllSettings;
 	}
 	public void tournamentRandomTeamSelection()
 	{

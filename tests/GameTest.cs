@@ -73,6 +73,14 @@ public abstract class GameTest
 		return c;
 	}
 
+	protected static GameObject Part(Component owner, string name) { GameObject g = new GameObject(name); g.transform.SetParent(owner.transform); return g; }
+
+	/// <summary>The header bar that the menus update, tagged as the menu scene holds it.</summary>
+	protected static HeaderBarListener Header()
+	{
+		return Make<HeaderBarListener>("Header", h => { h.flag = Part(h, "Flag").AddComponent<UISprite>(); h.coins = Part(h, "Coins").AddComponent<UILabel>(); }, "HeaderMenu");
+	}
+
 	/// <summary>The live screen whose name starts with this (clones are named NAME(Clone)).</summary>
 	protected static GameObject Screen(string name)
 	{

@@ -13,11 +13,6 @@ using Mode = GameModeManager.GameMode;
 public class MenuTests : GameTest
 {
 	static bool Has(GameObject r, string p) { try { Child(r, p); return true; } catch (ArgumentException) { return false; } }
-	static GameObject Part(Component owner, string name) { GameObject g = new GameObject(name); g.transform.SetParent(owner.transform); return g; }
-	static HeaderBarListener Header()
-	{
-		return Make<HeaderBarListener>("Header", h => { h.flag = Part(h, "Flag").AddComponent<UISprite>(); h.coins = Part(h, "Coins").AddComponent<UILabel>(); }, "HeaderMenu");
-	}
 	static LoadPlistData Loader(bool local, string url = null, int tries = 0)
 	{
 		return Make<LoadPlistData>("Loader", l => { l.isLocalXML = local; l.androidLinkXML = url; l.timeToWieghtForLoading = tries; l.androidXmlDataFile = Resources.Load<TextAsset>("AdSettings"); });
@@ -321,18 +316,18 @@ public class MenuTests : GameTest
 	public void Story_RegionOpensLevelsAndLevelOpensItsOpponent()
 	{
 		GameObject stories = new GameObject("StoryMenu");
-		GameObject region = new GameObject("2");
+		GameObject region = new GameObject("4");
 		region.transform.SetParent(stories.transform);
 		region.AddComponent<OpenStories>();
 		Host.Click(region);
 		Host.Frame();
-		Assert.Equal(2, StoryModeConstants.storyNumber);
+		Assert.Equal(4, StoryModeConstants.storyNumber);
 		Assert.Null(Screen("StoryMenu"));
 		GameModeManager.mode = Mode.STORY;
-		Tap(Screen("SubStoryMenu"), "Levels/1");
-		Assert.Equal((1, "PNG"), (StoryModeConstants.levelNumber, ControllerScript.team2));
+		Tap(Screen("SubStoryMenu"), "Levels/4");
+		Assert.Equal((4, "USA"), (StoryModeConstants.levelNumber, ControllerScript.team2));
 		GameObject v = Screen("VersusMenu");
-		Assert.Equal(("PNG", "70%"), (Text(v, "Opponent/Name"), Text(v, "Opponent/Defense/Label")));
+		Assert.Equal(("USA", "80%"), (Text(v, "Opponent/Name"), Text(v, "Opponent/Defense/Label")));
 		Assert.Null(Screen("SubStoryMenu"));
 		StoryModeConstants.unlockLevel(1);
 		Assert.True(StoryModeConstants.isLevelUnlocked(1));

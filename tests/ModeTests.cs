@@ -129,6 +129,53 @@ public class ModeTests : GameTest
 		Assert.Equal(level, Application.loadedLevelName);
 	}
 
+	/// <summary>A dialog's handler ends with its dialog or screen: a cancelled fee, closed settings, a left cup or a refused restart takes or resets nothing later.</summary>
+	[Fact]
+	public void DialogHandlersEndWithTheirDialogOrScreen()
+	{
+		GameConstants.updateCoins(500);
+		Header();
+		GameObject menu = Open("Menus/SelectionMenu");
+		Tap(menu, "Widget/Tournament");
+		Tap(Screen("AlertDialog"), "CloseButton");
+		Tap(menu, "Widget/WorldCup");
+		Tap(Screen("AlertDialog"), "OkButton");
+		Assert.Equal((350, true, null), (GameConstants.getCoins(), GameConstants.isWorldcupUnlocked(), Screen("TournamentLevelsMenu")));
+		Assert.Single(Host.Objects, g => g.name.StartsWith("wcGroupStage"));
+
+		GameObject settings = Open("SubMenus/SettingsMenu");
+		Tap(settings, "ResetKnockout");
+		Tap(Screen("AlertDialog"), "OkButton");
+		Tap(settings, "Close");
+		koGameConstants.suddenDeathMatchNumber = 3;
+		koGameConstants.saveSuddenDeathTournament();
+		GameConstants.unlockKnockout();
+		Tap(Open("Menus/SelectionMenu"), "Widget/Tournament");
+		Tap(Screen("AlertDialog"), "OkButton");
+		koGameConstants.LoadSuddenDeathTournament();
+		Assert.Equal((3, true), (koGameConstants.suddenDeathMatchNumber, GameConstants.isKnockoutUnlocked()));
+
+		Team("Spain", Mode.WORLDCUP);
+		wcGameConstants.wcknockoutMatch = 3;
+		GameObject cup = Open("Menus/wcGroupStage");
+		Tap(cup, "Back");
+		Tap(Screen("AlertDialog"), "CloseButton");
+		Tap(cup, "Reset");
+		Tap(cup, "Reset");
+		Header();
+		Tap(Open("Menus/SelectionMenu"), "Widget/WorldCup");
+		Tap(Screen("AlertDialog"), "OkButton");
+		Assert.True(GameConstants.isWorldcupUnlocked() && Screen("wcGroupStage") != null);
+
+		GameConstants.updateCoins(250);
+		GameObject end = KnockoutEnd("Spain", false, 3);
+		Tap(end, "Restart");
+		Tap(Screen("AlertDialog"), "CloseButton");
+		Tap(end, "Restart");
+		Tap(Screen("AlertDialog"), "OkButton");
+		Assert.Equal(170, GameConstants.getCoins());
+	}
+
 	[Fact]
 	public void KnockoutEighthWinEndsInTheVictoryMenu()
 	{

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Heyzap;
 using UnityEngine;
 using Xunit;
 using A = AdConstants;
@@ -219,20 +218,20 @@ public class ServiceTests : GameTest
 		Assert.Equal("OpenURL fb://profile/", Debug.lines.Last());
 	}
 
-	[Fact] // 30: interstitial, banner and video through Heyzap; a rewarded video pays neededCoins, or the dialog says why not.
+	static string[] Heyzap() { return Debug.lines.Where(l => l.StartsWith("Heyzap: ")).Select(l => l.Substring(8)).ToArray(); }
+
+	[Fact] // 30: interstitial (the kit fetches the next), banner and video through Heyzap; a rewarded video pays neededCoins, or the dialog says why not.
 	public void MediationShowsAdsAndPaysForAWatchedVideo()
 	{
-		MediationController ads = Open("Ads/MediationController").GetComponent<MediationController>();
-		A.shouldAdDisplay = true;
-		ads.ShowInterstitialAd();
-		Assert.False(A.shouldAdDisplay);
+		MediationController ads = ((GameObject)Object.Instantiate(Resources.Load("Ads/MediationController"))).GetComponent<MediationController>();
 		A.shouldAdDisplay = true;
 		ads.ShowInterstitialAd();
 		Assert.True(A.shouldAdDisplay);
-		ads.ShowBannerAd(); Assert.True(HZBannerAd.IsShowing);
-		ads.HideBannerAd(); Assert.False(HZBannerAd.IsShowing);
+		Host.Frame();
+		for (int i = 0; i < 2; i++) { ads.ShowInterstitialAd(); Assert.False(A.shouldAdDisplay); A.shouldAdDisplay = true; }
+		ads.ShowBannerAd(); ads.HideBannerAd();
 		ads.ShowVideoAd(); ads.ShowVideoAd();
-		Assert.Equal(new[] { "started", "interstitial shown", "video shown" }, Debug.lines.Where(l => l.StartsWith("Heyzap: ") && !l.Contains("banner")).Select(l => l.Substring(8)));
+		Assert.Equal(new[] { "started", "interstitial shown", "interstitial shown", "banner shown at the bottom", "banner hidden", "video shown" }, Heyzap());
 		G.neededCoins = 30;
 		ads.ShowRewardedVideo(); Host.Frame();
 		Assert.Equal("No video available right now", Text(Child(Screen("AlertDialog"), "Description")));
@@ -243,7 +242,7 @@ public class ServiceTests : GameTest
 		Assert.Equal("Thank-you for watching video.\n30 Coins has been added ", Text(Child(Screen("AlertDialog"), "Description")));
 	}
 
-	[Fact] // 30: AdManager per state: banner, a full-screen ad once the state has come its count of times; nothing without ads.
+	[Fact] // 30: AdManager per state: banner, a full-screen ad each time the state has come its count of times; nothing without ads.
 	public void AdManagerAppliesTheStateSettings()
 	{
 		AdManager ads = Open("Ads/MediationController").GetComponent<AdManager>();
@@ -251,18 +250,17 @@ public class ServiceTests : GameTest
 		A.fOnGameoverBanner = "false"; A.fOnGameoverInterstital = "true"; A.fOnGameoverVideo = "false"; A.fOnGameoverShowAfterCount = 2;
 		A.fOnPauseBanner = A.fOnPauseInterstital = "false"; A.fOnPauseVideo = "true"; A.fOnPauseShowAfterCount = 1;
 		ads.ChangeState();
-		Assert.True(HZBannerAd.IsShowing && !A.shouldAdDisplay);
 		A.currentState = A.States.OnGameOver;
-		ads.ChangeState();
-		Assert.False(HZBannerAd.IsShowing || A.shouldAdDisplay || Logged("interstitial shown"));
-		ads.ChangeState();
-		Assert.True(Logged("interstitial shown")); Assert.False(A.shouldAdDisplay);
+		for (int i = 0; i < 4; i++) ads.ChangeState();
+		Assert.False(A.shouldAdDisplay);
 		A.currentState = A.States.OnPause;
-		ads.ChangeState(); ads.ChangeState();
-		Assert.True(Logged("Heyzap: video shown"));
+		ads.ChangeState();
+		Assert.True(A.shouldAdDisplay);
+		ads.ChangeState();
 		G.disableAds(); A.currentState = A.States.OnMainMenu;
 		ads.ChangeState();
-		Assert.False(HZBannerAd.IsShowing);
+		string[] gameOver = { "banner hidden", "banner hidden", "interstitial shown" };
+		Assert.Equal(new[] { "started", "banner shown at the bottom" }.Concat(gameOver).Concat(gameOver).Concat(new[] { "banner hidden", "banner hidden", "video shown", "banner hidden" }), Heyzap());
 	}
 
 	[Fact] // 30: the debug overlay's network buttons test ads through the UI object's AdManager, also after a scene change.
@@ -273,24 +271,25 @@ public class ServiceTests : GameTest
 		Host.Press("Facebook");
 		Application.LoadLevel("MainMenuScene"); Host.Frame();
 		Host.Press("Admob");
-		Assert.Equal(new[] { "testAds: Facebook", "Heyzap: interstitial shown", "testAds: Admob" }, Debug.lines.Where(l => l.StartsWith("testAds") || l.Contains("shown")));
+		Assert.Equal(new[] { "testAds: Facebook", "Heyzap: interstitial shown", "testAds: Admob", "Heyzap: interstitial shown" }, Debug.lines.Where(l => l.StartsWith("testAds") || l.Contains("shown")));
 	}
 
-	[Fact] // 31: purchase and restore reach the native bridge; native callbacks raise the purchase (empty key on failure) and restore events.
+	[Fact] // 31: purchase and restore go to the native bridge, which answers on the next frame as a store that takes no payment; native callbacks raise the purchase (empty key on failure) and restore events.
 	public void StoreBridgeAndNativeCallbacks()
 	{
-		Store.PurchaseItem(G.INAPPKEY_100_COINS);
-		Store.RestoreProducts();
-		GameObject store = Make<IOS_StoreKitManagerScript>("StoreKitManager").gameObject;
+		GameObject store = Make<IOS_StoreKitManagerScript>("IOS_StoreKitManagerScript").gameObject;
 		store.SendMessage("InAppSuccessfull", "unheard");
 		List<string> heard = new List<string>();
 		Store.itemPurchaseCompleteEvent += k => heard.Add("buy:" + k);
 		Store.itemRestoreSuccessfullEvent += k => heard.Add("restore:" + k);
+		Store.PurchaseItem(G.INAPPKEY_100_COINS);
+		Store.RestoreProducts();
+		Assert.Empty(heard);
+		Host.Frame();
+		Assert.True(Logged(G.INAPPKEY_100_COINS + " InAppFailed") && Logged(" RestoreFailed"));
 		store.SendMessage("InAppSuccessfull", G.INAPPKEY_100_COINS);
-		store.SendMessage("InAppFailed", G.INAPPKEY_300_COINS);
 		store.SendMessage("RestoreSuccessfull", G.INAPPKEY_REMOVEADS);
-		store.SendMessage("RestoreFailed", G.INAPPKEY_REMOVEADS);
-		Assert.Equal(new[] { "buy:" + G.INAPPKEY_100_COINS, "buy:", "restore:" + G.INAPPKEY_REMOVEADS }, heard);
+		Assert.Equal(new[] { "buy:", "buy:" + G.INAPPKEY_100_COINS, "restore:" + G.INAPPKEY_REMOVEADS }, heard);
 	}
 
 	[Fact] // 32: items equipped by id and at random show their prefab on the attachment point; slot clicks move them.

@@ -1,5 +1,6 @@
 // A plain stand-in of the Heyzap ad kit, written from how the scripts call it; this is not the
-// kit's own code. There is no ad network here: nothing leaves the machine, and every Show is logged.
+// kit's own code. There is no ad network here: nothing leaves the machine, and every Show and
+// banner Hide is logged. Once an interstitial is shown, the kit fetches the next one by itself.
 using UnityEngine;
 
 namespace Heyzap
@@ -38,7 +39,8 @@ namespace Heyzap
 
 		public static void Fetch () { stock.Fetch(); }
 		public static bool IsAvailable () { return stock.IsAvailable(); }
-		public static void Show () { stock.Show("interstitial"); }
+		/// <summary>Shows the fetched interstitial; the kit then fetches the next one by itself.</summary>
+		public static void Show () { if (stock.Show("interstitial")) stock.Fetch(); }
 	}
 
 	public static class HZVideoAd
@@ -95,18 +97,14 @@ namespace Heyzap
 
 	public static class HZBannerAd
 	{
-		/// <summary>Whether the banner is on screen.</summary>
-		public static bool IsShowing { get; private set; }
-
 		public static void ShowWithOptions (HZBannerShowOptions options)
 		{
-			IsShowing = true;
 			Debug.Log("Heyzap: banner shown at the " + ((options != null) ? options.Position : HZBannerShowOptions.POSITION_BOTTOM));
 		}
 
 		public static void Hide ()
 		{
-			IsShowing = false;
+			Debug.Log("Heyzap: banner hidden");
 		}
 	}
 }

@@ -1,16 +1,25 @@
 /* A plain stand-in of the iOS StoreKit bridge ("__Internal"), written from how
  * IOS_StoreKitManagerScript calls it; this is not the bridge's own code. There is no store
- * here: each call prints a line and returns, and no purchase or restore ever completes. */
-#include <stdio.h>
+ * here: it answers as a store that takes no payment, through UnitySendMessage to the object
+ * named IOS_StoreKitManagerScript. Every purchase answers InAppFailed with the item's id, every
+ * restore answers RestoreFailed; it never answers paid. */
+
+typedef void (*SendMessageCall)(const char* objectName, const char* methodName, const char* message);
+
+/* The engine's call for native plug-ins, handed over by the engine when it loads the plug-in. */
+static SendMessageCall UnitySendMessage;
+
+void UnitySetSendMessage(SendMessageCall call)
+{
+	UnitySendMessage = call;
+}
 
 void _purchaseItem(const char* id)
 {
-	printf("StoreKit: no store here, purchase of %s not made\n", id ? id : "(null)");
-	fflush(stdout);
+	UnitySendMessage("IOS_StoreKitManagerScript", "InAppFailed", id ? id : "");
 }
 
 void _restoreNonConsumableItems(void)
 {
-	printf("StoreKit: no store here, nothing restored\n");
-	fflush(stdout);
+	UnitySendMessage("IOS_StoreKitManagerScript", "RestoreFailed", "no store here");
 }

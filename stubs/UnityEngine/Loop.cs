@@ -1,10 +1,11 @@
-// Stand-in of the Unity engine: the player loop, time, coroutines and the host calls that drive them.
+// Stand-in of the Unity engine: the player loop, time, coroutines, native plug-in messages and the host calls that drive them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace UnityEngine
 {
@@ -105,6 +106,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			foreach (Behaviour b in Behaviours()) if (Runs(b)) StartIfNeeded(b);
+			NativeMessages.Deliver();
 			if (Time.timeScale > 0) { Each(Behaviours(), "FixedUpdate"); Physics.Step(); }
 			Each(Behaviours(), "Update");
 			foreach (Pending p in invokes.ToList())
@@ -184,6 +186,29 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>UnitySendMessage, the engine's call for native plug-ins: handed to the plug-in "__Internal" (the iOS store bridge), it delivers each message to the object of that name on the next frame.</summary>
+	static class NativeMessages
+	{
+		delegate void SendMessageCall(string objectName, string methodName, string message);
+		static readonly SendMessageCall send = (objectName, methodName, message) => queue.Add((objectName, methodName, message));
+		internal static readonly List<(string objectName, string methodName, string message)> queue = new List<(string, string, string)>();
+
+		[DllImport("__Internal")] static extern void UnitySetSendMessage(SendMessageCall call);
+		static NativeMessages() { UnitySetSendMessage(send); }
+
+		internal static void Deliver()
+		{
+			var due = queue.ToList();
+			queue.Clear();
+			foreach (var m in due)
+			{
+				GameObject target = Scene.objects.FirstOrDefault(g => g.name == m.objectName && g.activeInHierarchy && !g.destroyed);
+				if (target == null) Debug.LogWarning("SendMessage: no object named " + m.objectName);
+				else target.SendMessage(m.methodName, m.message);
+			}
+		}
+	}
+
 	/// <summary>What the engine's host (the editor or the device) does: the scene list, the data folder, frames, clicks and presses.</summary>
 	public static class Host
 	{
@@ -198,7 +223,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in Scene.objects.ToList()) { g.destroyed = true; }
 			Scene.objects.Clear();
-			Loop.destroyQueue.Clear(); Loop.invokes.Clear(); Loop.routines.Clear(); Loop.levelToLoad = null;
+			Loop.destroyQueue.Clear(); Loop.invokes.Clear(); Loop.routines.Clear(); Loop.levelToLoad = null; NativeMessages.queue.Clear();
 			Time.timeScale = 1; Time.time = Time.timeSinceLevelLoad = 0;
 			Random.InitState(0);
 			Physics.touching.Clear();

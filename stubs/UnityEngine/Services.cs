@@ -7,11 +7,12 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	/// <summary>Preferences kept in memory; Save writes them to a file in the data folder, read back at the next start.</summary>
+	/// <summary>Preferences kept in memory; Save writes them to a file in the data folder, and so does the end of the process, as Unity does when the application quits; read back at the next start.</summary>
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, JsonElement> values = new Dictionary<string, JsonElement>();
 		static string File { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+		static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += delegate { Save(); }; }
 
 		internal static void Load()
 		{
