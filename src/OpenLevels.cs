@@ -2,6 +2,12 @@ using UnityEngine;
 
 public class OpenLevels : MonoBehaviour {
 	
+	void Start()
+	{
+		if(int.Parse(gameObject.name)>=StoryModeConstants.region_teamCounts[StoryModeConstants.storyNumber])
+			gameObject.SetActive(false);
+	}
+
 	void OnClick()
 	{
 		StoryModeConstants.levelNumber = int.Parse(gameObject.name);

@@ -329,11 +329,10 @@ public class MenuTests : GameTest
 		GameObject v = Screen("VersusMenu");
 		Assert.Equal(("USA", "80%"), (Text(v, "Opponent/Name"), Text(v, "Opponent/Defense/Label")));
 		Assert.Null(Screen("SubStoryMenu"));
-		StoryModeConstants.unlockLevel(1);
-		Assert.True(StoryModeConstants.isLevelUnlocked(1));
-		Assert.False(StoryModeConstants.isLevelUnlocked(2));
 		StoryModeConstants.storyNumber = 1;
-		Assert.False(StoryModeConstants.isLevelUnlocked(1));
+		Host.Click(Child(v, "Back"));
+		Host.Frame();
+		Assert.Equal(4, Child(Screen("SubStoryMenu"), "Levels").GetComponentsInChildren<OpenLevels>().Length);
 	}
 
 	[Fact]
