@@ -75,8 +75,9 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 		}
 		
 		// The opponent index is 8 - (match - 1): match 1 gives team 8 and match 8 gives team 1.
-		// After the final win it gives index 0, the finished state checked below.
-		if (GameConstants.mySelectedTeam!=teamNamesArray[koGameConstants.suddenDeathTotalMatches-(koGameConstants.suddenDeathMatchNumber-1)]) 
+		// After the final win it gives index 0, the finished state checked below, which is kept
+		// even when index 0 is the player's own team.
+		if (GameConstants.mySelectedTeam!=teamNamesArray[koGameConstants.suddenDeathTotalMatches-(koGameConstants.suddenDeathMatchNumber-1)] || koGameConstants.suddenDeathMatchNumber==9) 
 		{
 			ControllerScript.team2=teamNamesArray[koGameConstants.suddenDeathTotalMatches-(koGameConstants.suddenDeathMatchNumber-1)];
 		}else 
@@ -132,6 +133,8 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 		{
 			
 			
+			AlertDialogManager.AlertDialogConfirmButtonClicked -=
+				new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 			AlertDialogManager.AlertDialogConfirmButtonClicked +=
 				new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 			
@@ -144,6 +147,8 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 			
 		}else
 		{
+			AlertDialogManager.AlertDialogConfirmButtonClicked -=
+				new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 			AlertDialogManager.AlertDialogConfirmButtonClicked +=
 				new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 			
@@ -166,7 +171,11 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 		MenuManager.state = MenuManager.MenuState.MAIN_MENU;
 		ControllerScript.LoadMenuScene();
 
-		// The handler is removed only on confirm; this is the one unsubscribe.
+		AlertDialogManager.AlertDialogConfirmButtonClicked -=
+			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
+	}
+	void OnDestroy()
+	{
 		AlertDialogManager.AlertDialogConfirmButtonClicked -=
 			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 	}

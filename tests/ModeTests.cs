@@ -58,11 +58,12 @@ public class ModeTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(9, 1, "congratulations!!! you win the tournament.", "current tournament will be reset?")]
-	[InlineData(4, 0, "you are knocked out !!!", "tournament lost. Reset current data?")]
-	public void BracketOfAFinishedRunAsksToResetIt(int match, int winner, string message, string question)
+	[InlineData("Spain", 9, 1, "congratulations!!! you win the tournament.", "current tournament will be reset?")]
+	[InlineData("Azerbaijan", 9, 1, "congratulations!!! you win the tournament.", "current tournament will be reset?")]
+	[InlineData("Spain", 4, 0, "you are knocked out !!!", "tournament lost. Reset current data?")]
+	public void BracketOfAFinishedRunAsksToResetIt(string team, int match, int winner, string message, string question)
 	{
-		Team("Spain", Mode.KNOCKOUT);
+		Team(team, Mode.KNOCKOUT);
 		GameConstants.unlockKnockout();
 		PlayerPrefs.SetInt("SuddenDeathMatchNumber", match);
 		PlayerPrefs.SetInt("isSuddenMatchWinner", winner);
@@ -73,6 +74,7 @@ public class ModeTests : GameTest
 		Tap(b, "Next");
 		GameObject d = Screen("AlertDialog");
 		Assert.Equal(question, Text(d, "Description"));
+		Assert.Null(Screen("VersusMenu"));
 		Tap(d, "OkButton");
 		koGameConstants.LoadSuddenDeathTournament();
 		Assert.Equal(1, koGameConstants.suddenDeathMatchNumber);
@@ -150,10 +152,16 @@ public class ModeTests : GameTest
 		koGameConstants.suddenDeathMatchNumber = 3;
 		koGameConstants.saveSuddenDeathTournament();
 		GameConstants.unlockKnockout();
+		PlayerPrefs.SetInt("isSuddenMatchWinner", 0);
+		GameObject bracket = Open("Menus/SuddenDeathTournament");
+		Tap(bracket, "Next");
+		Tap(Screen("AlertDialog"), "CloseButton");
+		Tap(bracket, "Back");
 		Tap(Open("Menus/SelectionMenu"), "Widget/Tournament");
 		Tap(Screen("AlertDialog"), "OkButton");
 		koGameConstants.LoadSuddenDeathTournament();
 		Assert.Equal((3, true), (koGameConstants.suddenDeathMatchNumber, GameConstants.isKnockoutUnlocked()));
+		Assert.NotNull(Screen("TournamentLevelsMenu"));
 
 		Team("Spain", Mode.WORLDCUP);
 		wcGameConstants.wcknockoutMatch = 3;
