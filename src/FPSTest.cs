@@ -33,7 +33,7 @@ public class FPSTest : MonoBehaviour{
             
             if (fpsRate < 30 && GameConstants.isEveryPlayVideoSupported) {
 
-                totalTime +=Time.deltaTime;
+                totalTime +=updateInterval;
 
                 if (totalTime > 2) {
 

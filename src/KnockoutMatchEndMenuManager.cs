@@ -65,6 +65,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 			
 			print("Win Bonus: "+coinsearn);	
 			coinsEarn.text=coinsearn.ToString();
+			coinsEarn.gameObject.GetComponent<NGUICountingLabelScript>().endingValue=coinsearn;
 			GameConstants.updateCoins(GameConstants.getCoins()+coinsearn);
 			coinsearn=0;
 
@@ -109,7 +110,6 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 	/// </summary>
 	public void restartButtonClicked()
     {
-		Time.timeScale = 1;
 		isRestartButtonClicked = true;
 		AlertDialogManager.AlertDialogConfirmButtonClicked -=
 			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
@@ -231,6 +231,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 	} 
 	void restartMatchForCoins()
 	{
+		Time.timeScale = 1;
 		ControllerScript.LoadGamePlayScene();
 	}
 	void AlertDialogCancelButtonClicked()

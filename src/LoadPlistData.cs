@@ -67,14 +67,17 @@ public class LoadPlistData : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The text argument is read only when isServerFileAvailable is true. Otherwise the bundled
-	/// file is parsed. Malformed XML makes LoadXml throw, and the scene change below is then never
-	/// reached.
+	/// The text argument is read only when isServerFileAvailable is true. Otherwise, or when that
+	/// text is not well-formed XML, the bundled file is parsed.
 	/// </summary>
 	void loadXML(string text){
 			XmlDocument doc = new XmlDocument();
 			if (isServerFileAvailable) {
-				doc.LoadXml (text);
+				try {
+					doc.LoadXml (text);
+				} catch (XmlException) {
+					doc.LoadXml (androidXmlDataFile.text);
+				}
 			} else {
 				doc.LoadXml (androidXmlDataFile.text);
 			}

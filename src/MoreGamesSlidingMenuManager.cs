@@ -17,6 +17,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour
 	{
 		facebookButton.SetActive(false);
 		rateUsButton.SetActive(false);
+		joystick = GameObject.FindGameObjectWithTag("MobileJoystick");
 		
 		closeSlidingMenu(true);
 	}
@@ -107,7 +108,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour
 		iTween.ScaleFrom(rateUsButton, iTween.Hash("x", 0, "y", 0, "z", 0, "Time", .6f, "isLocal", true,"ignoretimescale",true));
 	}
 
-	void onDestroy()
+	void OnDestroy()
 	{
 		if(Application.loadedLevelName.Equals("Football_Match"))
 		{

@@ -182,16 +182,6 @@ public class SettingsMenuListener : MonoBehaviour {
 	
 	void AlertDialogCancelButtonClicked() {
 
-		if (isKnockoutAlertDialog) {
-			koGameConstants.SuddenDeathQuitAndResetStaticVariables ();
-		}
-		else {
-			
-			GameConstants.tournamentQuitAndResetStaticVariables ();
-		}
-		
-		
-		
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	}
 

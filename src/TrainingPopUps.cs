@@ -14,6 +14,7 @@ public class TrainingPopUps : MonoBehaviour {
         SHOOT ,
         SHOOT_PERFORMED ,
         DUNK ,
+        DUNK_PERFORMED ,
         CAMERA,
 		REPLAYS,
 		FINISHED
@@ -160,6 +161,7 @@ public class TrainingPopUps : MonoBehaviour {
 	}
 	
 	public void dunkPerformed(){
+		state = TutorialState.DUNK_PERFORMED;
 		passBtn.SetActive (true);
 		shootBtn.SetActive (true);
 		dunkBtn.SetActive (true);

@@ -75,6 +75,7 @@ public class wcKnockOutStage : MonoBehaviour
 			Debug.Log(" tournament playing teams was null . ");
 			wcGameConstants.wcKOTeams = new ArrayList();
 		}
+		wcGameConstants.wcKOTeams.Clear();
 		for(int i=0;i<8;i++)
 		{
 			
@@ -107,6 +108,7 @@ public class wcKnockOutStage : MonoBehaviour
 			Debug.Log(" tournament playing teams was null . ");
 			wcGameConstants.wcSFTeams = new ArrayList();
 		}
+		wcGameConstants.wcSFTeams.Clear();
 		for(int i=0;i<4;i++)
 		{
 			
@@ -126,6 +128,7 @@ public class wcKnockOutStage : MonoBehaviour
 			Debug.Log(" tournament playing teams was null . ");
 			wcGameConstants.wcFinalTeams = new ArrayList();
 		}
+		wcGameConstants.wcFinalTeams.Clear();
 		for(int i=0;i<2;i++)
 		{
 			

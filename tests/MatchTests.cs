@@ -430,10 +430,10 @@ public class MatchTests : GameTest
 		Go("Lag").AddComponent<Lag>();
 		GUIText fps = Go("Fps").AddComponent<GUIText>();
 		fps.gameObject.AddComponent<FPSTest>();
-		Host.RunSeconds(40);
+		Host.RunSeconds(2.2f);
 		Assert.Equal("FPS = 25.00", fps.text);
 		Assert.True(GameConstants.isEveryPlayVideoSupported && Everyplay.IsRecording());
-		Host.RunSeconds(12);
+		Host.RunSeconds(0.5f);
 		Assert.False(GameConstants.isEveryPlayVideoSupported || Everyplay.IsRecording() || ControllerScript.isEveryPlayOnOffEnabled());
 	}
 

@@ -40,15 +40,16 @@ public class MenuTests : GameTest
 		Assert.Equal("Basket_Match", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void Loader_UsesFetchedListWhenTheAddressAnswers()
+	/// <summary>A fetched list that does not parse gives way to the bundled one.</summary>
+	[Theory, InlineData("<integer>7</integer>", 7f), InlineData("<integer>7", 2f)]
+	public void Loader_UsesFetchedListWhenTheAddressAnswers(string value, float count)
 	{
 		string file = Path.Combine(Application.persistentDataPath, "ads.plist");
-		File.WriteAllText(file, Resources.Load<TextAsset>("AdSettings").text.Replace("<integer>2</integer>", "<integer>7</integer>"));
+		File.WriteAllText(file, Resources.Load<TextAsset>("AdSettings").text.Replace("<integer>2</integer>", value));
 		Loader(false, new Uri(file).AbsoluteUri, 50);
 		Host.Frame();
 		RunUntilLoaded();
-		Assert.Equal(7f, AdConstants.fOnGameoverShowAfterCount);
+		Assert.Equal(count, AdConstants.fOnGameoverShowAfterCount);
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
@@ -174,6 +175,8 @@ public class MenuTests : GameTest
 		GameConstants.unlockKnockout();
 		GameConstants.unLockTournament();
 		GameObject s = Open("SubMenus/SettingsMenu");
+		Tap(s, "ResetKnockout");
+		Tap(Screen("AlertDialog"), "CloseButton");
 		Tap(s, "ResetKnockout");
 		Assert.True(GameConstants.isKnockoutUnlocked());
 		Tap(Screen("AlertDialog"), "OkButton");
@@ -356,9 +359,12 @@ public class MenuTests : GameTest
 		Assert.Equal((State.ACHIEVEMENT_MENU, State.VERSUS_MENU), (MenuManager.state, MenuManager.previousState));
 	}
 
-	[Fact]
-	public void MoreGames_KnobOpensPausedShowsButtonsAfterSlideClosesAndRates()
+	/// <summary>In the football scene closing the menu also shows the joystick again.</summary>
+	[Theory, InlineData(false), InlineData(true)]
+	public void MoreGames_KnobOpensPausedShowsButtonsAfterSlideClosesAndRates(bool football)
 	{
+		if (football) { Host.Scenes = new[] { "Football_Match" }; Application.LoadLevel(0); Host.Frame(); }
+		GameObject stick = new GameObject("Stick") { tag = "MobileJoystick" };
 		MoreGamesSlidingMenuManager m = Make<MoreGamesSlidingMenuManager>("MoreGames", s =>
 		{
 			s.knobArrowSprite = Part(s, "Knob").AddComponent<UISprite>();
@@ -370,6 +376,7 @@ public class MenuTests : GameTest
 		Host.RunSeconds(1);
 		Assert.Equal(-339f, m.slidingBackground.transform.localPosition.x, 2);
 		Assert.False(m.rateUsButton.activeSelf || m.transparentBackgroudImage.activeSelf);
+		stick.SetActive(false);
 		m.knobArrowButtonClicked();
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(m.transparentBackgroudImage.activeSelf);
@@ -384,6 +391,7 @@ public class MenuTests : GameTest
 		m.knobArrowButtonClicked();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(m.rateUsButton.activeSelf || m.facebookButton.activeSelf || m.transparentBackgroudImage.activeSelf);
+		Assert.Equal(football, stick.activeSelf);
 		Host.RunSeconds(1);
 		Assert.Equal(-339f, m.slidingBackground.transform.localPosition.x, 2);
 	}

@@ -89,6 +89,7 @@ public class ModeTests : GameTest
 		GameObject m = KnockoutEnd("Spain", false, 3);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(70, GameConstants.getCoins());
+		Host.Run(20);
 		Assert.Equal("20", Text(m, "Coins"));
 		Assert.Equal("21-15", Text(m, "Goals"));
 		Assert.Equal("Russia", Text(m, "Team2/Name"));
@@ -378,17 +379,20 @@ public class ModeTests : GameTest
 		Assert.Equal("Brazil", Text(Screen("VersusMenu"), "Opponent/Name"));
 	}
 
-	/// <summary>Semi-final, final and winner as the knockout match number grows; a lost round offers the loss menu.</summary>
+	/// <summary>Semi-final, final and winner as the knockout match number grows; a lost round offers the loss menu, and the same round won after it shows the new winner.</summary>
 	[Theory]
 	[InlineData(1, "Spain", "SemiFinals/S1", "China", "China")]
 	[InlineData(1, "Brazil", "SemiFinals/S0", "Brazil", null)]
 	[InlineData(2, "Spain", "Final/F1", "Germany", "Germany")]
 	[InlineData(3, "Spain", "Winner", "Spain", null)]
-	public void WorldCupKnockoutRoundsFollowTheWins(int round, string winner, string slot, string shown, string opponent)
+	[InlineData(1, "Spain", "SemiFinals/S0", "Spain", "China", "Brazil")]
+	[InlineData(2, "Spain", "Final/F0", "Spain", "Germany", "Brazil")]
+	public void WorldCupKnockoutRoundsFollowTheWins(int round, string winner, string slot, string shown, string opponent, string lostBefore = null)
 	{
 		Qualified();
-		ControllerScript.winningTeam = winner;
 		wcGameConstants.wcknockoutMatch = round;
+		if (lostBefore != null) { ControllerScript.winningTeam = lostBefore; Open("Menus/wcKnockOuts"); }
+		ControllerScript.winningTeam = winner;
 		GameObject k = Open("Menus/wcKnockOuts");
 		Assert.Equal(shown, Sprite(k, slot));
 		if (round == 3)
