@@ -78,7 +78,7 @@ public class MatchTests : GameTest
 		Host.Frame();
 	}
 
-	/// <summary>Job 17: block or pass by owner, dunk button and texture, button flags, shoot released after 1 s, replay.</summary>
+	/// <summary>Block or pass by owner, dunk button and texture, button flags, shoot released after 1 s, replay.</summary>
 	[Fact]
 	public void HudButtonsFollowTheBall()
 	{
@@ -186,7 +186,7 @@ public class MatchTests : GameTest
 		Assert.Equal(Step.DUNK, TrainingPopUps.state);
 	}
 
-	/// <summary>Job 18: team names (not in training), score label, pause menu only while time runs.</summary>
+	/// <summary>Team names (not in training), score label, pause menu only while time runs.</summary>
 	[Fact]
 	public void HudShowsTeamsScoreAndPause()
 	{
@@ -213,7 +213,7 @@ public class MatchTests : GameTest
 		Assert.Single(Host.Objects, g => g.name.StartsWith("PauseMenu"));
 	}
 
-	/// <summary>Job 19: pass → shoot → dunk → camera steps, then HowToPlay unlocked and the menu scene; HUD stays out of the way.</summary>
+	/// <summary>Pass → shoot → dunk → camera steps, then HowToPlay unlocked and the menu scene; HUD stays out of the way.</summary>
 	[Fact]
 	public void TrainingWalksThroughItsSteps()
 	{
@@ -282,7 +282,7 @@ public class MatchTests : GameTest
 		Assert.Equal(step, TrainingPopUps.state);
 	}
 
-	/// <summary>Job 20: views follow the ball or its owner; what stands between camera and ball turns see-through.</summary>
+	/// <summary>Views follow the ball or its owner; what stands between camera and ball turns see-through.</summary>
 	[Fact]
 	public void CameraFollowsAndSeesThrough()
 	{
@@ -316,7 +316,7 @@ public class MatchTests : GameTest
 		Assert.Equal(new Vector3(-40, 20, 0), view.targetOffsetPos);
 	}
 
-	/// <summary>Job 21: a dunk that reaches the board early is cut to a shot, a late one to idle; a board out of reach changes nothing.</summary>
+	/// <summary>A dunk that reaches the board early is cut to a shot, a late one to idle; a board out of reach changes nothing.</summary>
 	[Theory]
 	[InlineData("dunk", 0f, 0.6f, "shoot")]
 	[InlineData("dunk2_", 0.1f, 0.6f, "shoot")]
@@ -341,7 +341,7 @@ public class MatchTests : GameTest
 		Assert.Equal(next == clip ? 3f : 0f, Player.playerSpeedFactor);
 	}
 
-	/// <summary>Job 21: a player leaving the area, ring hits (accuracy flags), and the ball out giving a throw-in at the near ring.</summary>
+	/// <summary>A player leaving the area, ring hits (accuracy flags), and the ball out giving a throw-in at the near ring.</summary>
 	[Fact]
 	public void AreaRingHitsAndBallOut()
 	{
@@ -391,7 +391,7 @@ public class MatchTests : GameTest
 		Assert.True(game.baseLine);
 	}
 
-	/// <summary>Job 22: sprite sheet frame, FPS label, self-destroy after 3 s (Light) or 5 s, team shield.</summary>
+	/// <summary>Sprite sheet frame, FPS label, self-destroy after 3 s (Light) or 5 s, team shield.</summary>
 	[Fact]
 	public void EffectsAnimateCountExpireAndShield()
 	{
@@ -437,7 +437,7 @@ public class MatchTests : GameTest
 		Assert.False(GameConstants.isEveryPlayVideoSupported || Everyplay.IsRecording() || ControllerScript.isEveryPlayOnOffEnabled());
 	}
 
-	/// <summary>Job 23: one music object kept across scenes with the loading menu; plays a clip of the loop only while sound is on; stops.</summary>
+	/// <summary>One music object kept across scenes with the loading menu; plays a clip of the loop only while sound is on; stops.</summary>
 	[Fact]
 	public void MenuMusicIsKeptPlaysAndStops()
 	{

@@ -14,7 +14,7 @@ using Story = StoryModeConstants;
 using T = TeamManagementScript;
 using W = wcGameConstants;
 
-/// <summary>Services and saved progress (jobs 24 to 32).</summary>
+/// <summary>Services and saved progress.</summary>
 public class ServiceTests : GameTest
 {
 	const InvBaseItem.Slot Weapon = InvBaseItem.Slot.Weapon;
