@@ -13,16 +13,16 @@ public class AdConstants
 	/// </summary>
 	public static bool shouldAdDisplay;
 
-	public static string fOnBecomeActiveBanner, fOnBecomeActiveInterstital, fOnBecomeActiveVideo;
+	public static string fOnBecomeActiveBanner, fOnBecomeActiveInterstitial, fOnBecomeActiveVideo;
 	public static float fOnBecomeActiveShowAfterCount;
-	public static string fOnGameoverBanner, fOnGameoverInterstital, fOnGameoverVideo;
+	public static string fOnGameoverBanner, fOnGameoverInterstitial, fOnGameoverVideo;
 	public static float fOnGameoverShowAfterCount;
-	public static string fOnHalfSummaryMenuBanner, fOnHalfSummaryMenuInterstital, fOnHalfSummaryMenuVideo;
+	public static string fOnHalfSummaryMenuBanner, fOnHalfSummaryMenuInterstitial, fOnHalfSummaryMenuVideo;
 	public static float fOnHalfSummaryMenuShowAfterCount;
-	public static string fOnMainMenuBanner, fOnMainMenuInterstital, fOnMainMenuVideo;
+	public static string fOnMainMenuBanner, fOnMainMenuInterstitial, fOnMainMenuVideo;
 	public static float fOnMainMenuShowAfterCount;
-	public static string fOnPauseBanner, fOnPauseInterstital, fOnPauseVideo;
+	public static string fOnPauseBanner, fOnPauseInterstitial, fOnPauseVideo;
 	public static float fOnPauseShowAfterCount;
-	public static string fOnPlayingBanner, fOnPlayingInterstital, fOnPlayingVideo;
+	public static string fOnPlayingBanner, fOnPlayingInterstitial, fOnPlayingVideo;
 	public static float fOnPlayingShowAfterCount;
 }

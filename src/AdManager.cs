@@ -21,7 +21,7 @@ public class AdManager : MonoBehaviour
 			Debug.Log("AdManager: no MediationController");
 			return;
 		}
-		if (!GameConstants.shoudDisplayAds())
+		if (!GameConstants.shouldDisplayAds())
 		{
 			mediation.HideBannerAd();
 			return;
@@ -32,19 +32,19 @@ public class AdManager : MonoBehaviour
 		switch (AdConstants.currentState)
 		{
 		case AdConstants.States.OnPlaying:
-			banner = AdConstants.fOnPlayingBanner; interstitial = AdConstants.fOnPlayingInterstital;
+			banner = AdConstants.fOnPlayingBanner; interstitial = AdConstants.fOnPlayingInterstitial;
 			video = AdConstants.fOnPlayingVideo; showAfterCount = AdConstants.fOnPlayingShowAfterCount;
 			break;
 		case AdConstants.States.OnPause:
-			banner = AdConstants.fOnPauseBanner; interstitial = AdConstants.fOnPauseInterstital;
+			banner = AdConstants.fOnPauseBanner; interstitial = AdConstants.fOnPauseInterstitial;
 			video = AdConstants.fOnPauseVideo; showAfterCount = AdConstants.fOnPauseShowAfterCount;
 			break;
 		case AdConstants.States.OnGameOver:
-			banner = AdConstants.fOnGameoverBanner; interstitial = AdConstants.fOnGameoverInterstital;
+			banner = AdConstants.fOnGameoverBanner; interstitial = AdConstants.fOnGameoverInterstitial;
 			video = AdConstants.fOnGameoverVideo; showAfterCount = AdConstants.fOnGameoverShowAfterCount;
 			break;
 		default:
-			banner = AdConstants.fOnMainMenuBanner; interstitial = AdConstants.fOnMainMenuInterstital;
+			banner = AdConstants.fOnMainMenuBanner; interstitial = AdConstants.fOnMainMenuInterstitial;
 			video = AdConstants.fOnMainMenuVideo; showAfterCount = AdConstants.fOnMainMenuShowAfterCount;
 			break;
 		}

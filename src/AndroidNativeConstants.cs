@@ -14,11 +14,11 @@ public class AndroidNativeConstants : MonoBehaviour {
 	public const string twitterConsumerSecret = "YOUR_TWITTER_CONSUMER_SECRET"; 
 	
 
-	public  static int ratepopubRateMeAfter = 3;
-	public  static string ratepopubTitle = "Rate Me";
-	public  static string ratepopubMessage =  "Please rate my app. I read all comments.";
-	public  static string ratepopubUrl =  "https://play.google.com/store/apps/details?id=com.example.game";
-	public  static string ratepopubMoreGamesUrl =  "https://play.google.com/store/apps/dev?id=0000000000000000000";
+	public  static int ratePopupRateMeAfter = 3;
+	public  static string ratePopupTitle = "Rate Me";
+	public  static string ratePopupMessage =  "Please rate my app. I read all comments.";
+	public  static string ratePopupUrl =  "https://play.google.com/store/apps/details?id=com.example.game";
+	public  static string ratePopupMoreGamesUrl =  "https://play.google.com/store/apps/dev?id=0000000000000000000";
 
 	public const string leaderBoardKey = "leaderboard_score";
 	public const string base64EncodedPublicKey = "YOUR_GOOGLE_PLAY_LICENSE_KEY";

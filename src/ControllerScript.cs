@@ -5,10 +5,10 @@ public class ControllerScript : MonoBehaviour {
     public static string team1 = string.Empty;
     public static string team2 = string.Empty;
     public static string winningTeam;
-	public static string tournamentPlaayingTeam = string.Empty;
+	public static string tournamentPlayingTeam = string.Empty;
 	public static bool matchDraw;
     public static int rateCount = 1; 
-	public static bool isTorunament;
+	public static bool isTournament;
 	public static int timeFactor = 1;
 	public static bool isRatesUS;
 	public static bool isGameEnd;
@@ -223,10 +223,10 @@ public class ControllerScript : MonoBehaviour {
 	
 	public static void recordAMatchWon() {
 		
-		int matchesWons = totalNumberOfMatchesWon();
-		matchesWons++;
+		int matchesWon = totalNumberOfMatchesWon();
+		matchesWon++;
 		
-		PlayerPrefs.SetInt("MatchedWon", matchesWons);
+		PlayerPrefs.SetInt("MatchedWon", matchesWon);
 		
 		PlayerPrefs.Save();
 	}

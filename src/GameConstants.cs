@@ -51,7 +51,7 @@ public class GameConstants
     /// </summary>
     public static int knockoutTotalMatches = 3;
     public static ArrayList knockoutPlayingTeams = new ArrayList();
-    public static string tournamentOppenentTeam;
+    public static string tournamentOpponentTeam;
     /// <summary>
     /// With 2 points for a win, 1 for a draw and 0 for a loss over 9 matches, the maximum is 18
     /// points. For example, 5 wins and 2 draws give 12.
@@ -70,7 +70,7 @@ public class GameConstants
     /// <summary>
     /// A missing key counts as 1, so a fresh install shows ads until disableAds stores 0.
     /// </summary>
-    public static bool shoudDisplayAds()
+    public static bool shouldDisplayAds()
     {
         return PlayerPrefs.GetInt("ADS_KEY", 1) == 1;
     }

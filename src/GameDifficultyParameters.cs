@@ -4,7 +4,7 @@
 public class GameDifficultyParameters
 {
     public static float minDistanceFromBall = 4f;
-    public static bool oppenentPlayerWaitingToStoleBall = true;
+    public static bool opponentPlayerWaitingToStealBall = true;
     public static bool OwnPlayGetBall = true;
     public static float waitingTimeToStealBall = 5f;
 }

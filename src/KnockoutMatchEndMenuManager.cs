@@ -102,7 +102,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 		
 		goalsLabel.text=Camera.main.GetComponent<InGameState>().score_local +"-" + Camera.main.GetComponent<InGameState>().score_visiting;
 
-		dispayStoreItemDialog();
+		displayStoreItemDialog();
 	}
 	/// <summary>
 	/// Restarting costs coins and needs confirmation. The confirm handler is subscribed to the
@@ -179,7 +179,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 	/// <summary>
 	/// Returns at once only when the player's team won; draws and losses continue.
 	/// </summary>
-	void dispayStoreItemDialog()
+	void displayStoreItemDialog()
 	{
 		if(ControllerScript.winningTeam.Equals(GameConstants.mySelectedTeam))
 		{
@@ -240,7 +240,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 		GameConstants.KnockoutQuitAndResetStaticVariables();
 		ControllerScript.LoadMenuScene();
 	}
-	void AlertDialogDeductCoinsConfirmButonClicked()
+	void AlertDialogDeductCoinsConfirmButtonClicked()
 	{
 		
 	}

@@ -128,7 +128,7 @@ public class LoadPlistData : MonoBehaviour {
 					i++;
 					tempNode = levelcontent[i];
 					XmlNodeList values = tempNode.ChildNodes;
-					interstitalSetupValues(i,values);
+					interstitialSetupValues(i,values);
 					
 				}
 			}
@@ -138,11 +138,11 @@ public class LoadPlistData : MonoBehaviour {
 	 /// that key's dict. Inside status, 1, 3, 5 and 7 hold banner, interstitial, video and the
 	 /// show-after count. Reordering keys in the file breaks this.
 	 /// </summary>
-	 void interstitalSetupValues(int i , XmlNodeList values){
+	 void interstitialSetupValues(int i , XmlNodeList values){
 		if( values[0].InnerText == "OnBecomeActive"){
 			 XmlNodeList status = values[1].ChildNodes;
 			 AdConstants.fOnBecomeActiveBanner = status[1].InnerText;
-			 AdConstants.fOnBecomeActiveInterstital = status[3].InnerText;
+			 AdConstants.fOnBecomeActiveInterstitial = status[3].InnerText;
 			 AdConstants.fOnBecomeActiveVideo = status[5].InnerText;
 			 AdConstants.fOnBecomeActiveShowAfterCount = float.Parse( status[7].InnerText);
 			 
@@ -151,31 +151,31 @@ public class LoadPlistData : MonoBehaviour {
 		}if( values[6].InnerText == "OnGameover"){
 			 XmlNodeList status = values[7].ChildNodes;
 			 AdConstants.fOnGameoverBanner = status[1].InnerText;
-			 AdConstants.fOnGameoverInterstital = status[3].InnerText;
+			 AdConstants.fOnGameoverInterstitial = status[3].InnerText;
 			 AdConstants.fOnGameoverVideo = status[5].InnerText;
 			 AdConstants.fOnGameoverShowAfterCount = float.Parse(status[7].InnerText);
 		}if( values[8].InnerText == "OnHalfSummaryMenu"){
 			XmlNodeList status = values[9].ChildNodes;
 			AdConstants.fOnHalfSummaryMenuBanner = status[1].InnerText;
-			AdConstants.fOnHalfSummaryMenuInterstital = status[3].InnerText;
+			AdConstants.fOnHalfSummaryMenuInterstitial = status[3].InnerText;
 			AdConstants.fOnHalfSummaryMenuVideo = status[5].InnerText;
 			AdConstants.fOnHalfSummaryMenuShowAfterCount = float.Parse(status[7].InnerText);
 		}if( values[10].InnerText == "OnMainMenu"){
 			XmlNodeList status = values[11].ChildNodes;
 			AdConstants.fOnMainMenuBanner = status[1].InnerText;
-			AdConstants.fOnMainMenuInterstital = status[3].InnerText;
+			AdConstants.fOnMainMenuInterstitial = status[3].InnerText;
 			AdConstants.fOnMainMenuVideo = status[5].InnerText;
 			AdConstants.fOnMainMenuShowAfterCount = float.Parse(status[7].InnerText);
 		}if( values[12].InnerText == "OnPauseMenu"){
 			XmlNodeList status = values[13].ChildNodes;
 			AdConstants.fOnPauseBanner = status[1].InnerText;
-			AdConstants.fOnPauseInterstital = status[3].InnerText;
+			AdConstants.fOnPauseInterstitial = status[3].InnerText;
 			AdConstants.fOnPauseVideo = status[5].InnerText;
 			AdConstants.fOnPauseShowAfterCount = float.Parse(status[7].InnerText);
 		}if( values[14].InnerText == "OnPlaying"){
 			XmlNodeList status = values[15].ChildNodes;
 			AdConstants.fOnPlayingBanner = status[1].InnerText;
-			AdConstants.fOnPlayingInterstital = status[3].InnerText;
+			AdConstants.fOnPlayingInterstitial = status[3].InnerText;
 			AdConstants.fOnPlayingVideo = status[5].InnerText;
 			AdConstants.fOnPlayingShowAfterCount = float.Parse(status[7].InnerText);
 		}

@@ -9,7 +9,7 @@ public class SelectionMenuListener : MainMenuListener
 		public GameObject lockIconTournamentGameObject;
 		public GameObject lockIconWorldcupGameObject;
 		public GameObject lockIconKnockoutGameObject;
-		bool isTournmaentGoingToUnlock = false;
+		bool isTournamentGoingToUnlock = false;
 		bool isWorldcupGoingToUnlock = false;
 		void Awake ()
 		{
@@ -56,7 +56,7 @@ public class SelectionMenuListener : MainMenuListener
 					if(GameConstants.coinsToUnlockWorldCup <= GameConstants.getCoins()){
 						// Tells the shared confirm handler which mode to unlock.
 						isWorldcupGoingToUnlock = true;
-						isTournmaentGoingToUnlock = false;
+						isTournamentGoingToUnlock = false;
 						// The handler is on a static event and is removed in OnDestroy.
 						AlertDialogManager.AlertDialogConfirmButtonClicked-=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 						AlertDialogManager.AlertDialogConfirmButtonClicked+=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
@@ -104,7 +104,7 @@ public class SelectionMenuListener : MainMenuListener
 						startTournament ();
 				} else {
 					if(GameConstants.coinsToUnlockTournament <= GameConstants.getCoins()){
-						isTournmaentGoingToUnlock = true;
+						isTournamentGoingToUnlock = true;
 						isWorldcupGoingToUnlock = false;
 						AlertDialogManager.AlertDialogConfirmButtonClicked-=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 						AlertDialogManager.AlertDialogConfirmButtonClicked+=new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
@@ -165,8 +165,8 @@ public class SelectionMenuListener : MainMenuListener
 		/// </summary>
 		void AlertDialogConfirmButtonClicked ()
 		{
-				if (isTournmaentGoingToUnlock) {
-				Debug.Log("isTournmaentGoingToUnlock");
+				if (isTournamentGoingToUnlock) {
+				Debug.Log("isTournamentGoingToUnlock");
 						// With 500 coins and a fee of 200, 300 remain.
 						GameConstants.updateCoins (GameConstants.getCoins () - GameConstants.coinsToUnlockTournament);
 						if (!AchievementManager.IsAchievementUnlock (AchievementManager.AchievementNames.UNLOCKKNOCKOUT)) {

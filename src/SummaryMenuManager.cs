@@ -50,7 +50,7 @@ public class SummaryMenuManager : MonoBehaviour
 			
 			displayRateUsDialog();
 			
-			CallAnanalytics();
+			CallAnalytics();
 			
 		}
 		
@@ -123,7 +123,7 @@ public class SummaryMenuManager : MonoBehaviour
 	}
 	
 	//call analytics frst for the firstTime playing and completed and then just the first completed
-	void CallAnanalytics()
+	void CallAnalytics()
 	{
 		print (ControllerScript.winningTeam);
 		if(GameAnalyticsManager.isUserCompleteingMatchFirstTime() && GameAnalyticsManager.isUserPlayingFirstTime())

@@ -476,16 +476,16 @@ public class VersusMenuListener : MonoBehaviour {
 	private void setMyTeamValues(){
 	float numOfMatchesWon = ControllerScript.totalNumberOfMatchesWon();
     float numOfMatchesPlayed = ControllerScript.totalNumberOfMatchesPlayed();
-	float winingRatio;
+	float winningRatio;
 	
     if(numOfMatchesPlayed!=0){
-      winingRatio = numOfMatchesWon/numOfMatchesPlayed;
+      winningRatio = numOfMatchesWon/numOfMatchesPlayed;
       } else {
-      winingRatio = 0f;
+      winningRatio = 0f;
       }
 	  
-	  playerWinRatioLabel.text = (winingRatio*100f).ToString("f0")+"%";
-	  playerWinRatio.value = winingRatio;
+	  playerWinRatioLabel.text = (winningRatio*100f).ToString("f0")+"%";
+	  playerWinRatio.value = winningRatio;
 		
 	playerAccuracy.value = TeamManagementScript.getMyTeamAccuracy()/100f;
 	playerAccuracyLabel.text = TeamManagementScript.PLAYER_ACCURACY_VALUE.ToString("f0")+"%";

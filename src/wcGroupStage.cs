@@ -62,13 +62,13 @@ public class wcGroupStage : MonoBehaviour
 		teamLineUp();
 		loadtournamentTeams();
 		tournament1=new wcTournament();
-		tournament1.intialized(wcGameConstants.wcPlayingTeams,0,3);
+		tournament1.initialize(wcGameConstants.wcPlayingTeams,0,3);
 		tournament2=new wcTournament();
-		tournament2.intialized(wcGameConstants.wcPlayingTeams,4,7);
+		tournament2.initialize(wcGameConstants.wcPlayingTeams,4,7);
 		tournament3=new wcTournament();
-		tournament3.intialized(wcGameConstants.wcPlayingTeams,8,11);
+		tournament3.initialize(wcGameConstants.wcPlayingTeams,8,11);
 		tournament4=new wcTournament();
-		tournament4.intialized(wcGameConstants.wcPlayingTeams,12,15);
+		tournament4.initialize(wcGameConstants.wcPlayingTeams,12,15);
 		if(wcGameConstants.wcMatchNumber>=1)
 		{
 			tournament1.wcTeams.Sort(new sortPlayerStatsSpeed());
@@ -244,12 +244,12 @@ public class wcGroupStage : MonoBehaviour
 				if(tT.alreadyPlayedWithHost==false && tT.name!=GameConstants.mySelectedTeam)
 				{
 					tT.alreadyPlayedWithHost=true;
-					GameConstants.tournamentOppenentTeam=tT.name;
+					GameConstants.tournamentOpponentTeam=tT.name;
 					break;
 				}
 				
 			}
-			ControllerScript.team2=GameConstants.tournamentOppenentTeam;
+			ControllerScript.team2=GameConstants.tournamentOpponentTeam;
 			MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
 			Instantiate(Resources.Load("Menus/VersusMenu"));
 			Destroy(transform.root.gameObject);	

@@ -43,7 +43,7 @@ public class wcKnockOutStage : MonoBehaviour
 		
 		super8Selection();
 		tournament5=new wcTournament();
-		tournament5.intialized(wcGameConstants.wcKOTeams,0,7);
+		tournament5.initialize(wcGameConstants.wcKOTeams,0,7);
 		for(int i=0;i<8;i++)
 		{
 			tournamentTeam tT=(tournamentTeam)wcGameConstants.wcKOTeams[i];
@@ -95,7 +95,7 @@ public class wcKnockOutStage : MonoBehaviour
 			semiFinalist[i].spriteName=tT.name;
 		}
 		tournament6=new wcTournament();
-		tournament6.intialized(wcGameConstants.wcSFTeams,0,3);
+		tournament6.initialize(wcGameConstants.wcSFTeams,0,3);
 		wcGameConstants.wcSavetournamentStaticVariablesValue();
 		}
 	}
@@ -141,7 +141,7 @@ public class wcKnockOutStage : MonoBehaviour
 			Finalist[i].spriteName=tT.name;
 		}
 		final=new wcTournament();
-		final.intialized(wcGameConstants.wcFinalTeams,0,1);
+		final.initialize(wcGameConstants.wcFinalTeams,0,1);
 		wcGameConstants.wcSavetournamentStaticVariablesValue();	
 		}
 	}
@@ -158,8 +158,8 @@ public class wcKnockOutStage : MonoBehaviour
 		MenuManager.state = MenuManager.MenuState.WCKNOCKOUTS;
 		if(wcGameConstants.wcknockoutMatch==0 && qualifiers[0].spriteName.Equals(GameConstants.mySelectedTeam.ToString()))
 		{
-			GameConstants.tournamentOppenentTeam=qualifiers[1].spriteName;
-			ControllerScript.team2=GameConstants.tournamentOppenentTeam;
+			GameConstants.tournamentOpponentTeam=qualifiers[1].spriteName;
+			ControllerScript.team2=GameConstants.tournamentOpponentTeam;
 			Instantiate(Resources.Load("Menus/VersusMenu"));
 			Destroy(transform.root.gameObject);
 		}
@@ -167,8 +167,8 @@ public class wcKnockOutStage : MonoBehaviour
 		{
 			if(semiFinalist[0].spriteName.Equals(GameConstants.mySelectedTeam.ToString()))
 			{
-				GameConstants.tournamentOppenentTeam=semiFinalist[1].spriteName;
-				ControllerScript.team2=GameConstants.tournamentOppenentTeam;
+				GameConstants.tournamentOpponentTeam=semiFinalist[1].spriteName;
+				ControllerScript.team2=GameConstants.tournamentOpponentTeam;
 				Instantiate(Resources.Load("Menus/VersusMenu"));
 				Destroy(transform.root.gameObject);
 			}
@@ -182,8 +182,8 @@ public class wcKnockOutStage : MonoBehaviour
 		{
 			if(Finalist[0].spriteName.Equals(GameConstants.mySelectedTeam.ToString()))
 			{
-				GameConstants.tournamentOppenentTeam=Finalist[1].spriteName;
-				ControllerScript.team2=GameConstants.tournamentOppenentTeam;
+				GameConstants.tournamentOpponentTeam=Finalist[1].spriteName;
+				ControllerScript.team2=GameConstants.tournamentOpponentTeam;
 				Instantiate(Resources.Load("Menus/VersusMenu"));
 				Destroy(transform.root.gameObject);
 			}

@@ -30,7 +30,7 @@ public class wcTournament
 	}
 	#endregion
 	#region Public functions
-	public void intialized(ArrayList arr , int start,int end)
+	public void initialize(ArrayList arr , int start,int end)
 	{
 		for(int i=start;i<=end;i++)
 		{

@@ -28,8 +28,8 @@ public class MenuTests : GameTest
 	{
 		LoadPlistData loader = Loader(true);
 		Host.Frame();
-		Assert.Equal(("false", "true", 3f), (AdConstants.fOnBecomeActiveBanner, AdConstants.fOnBecomeActiveInterstital, AdConstants.fOnBecomeActiveShowAfterCount));
-		Assert.Equal(("true", 2f), (AdConstants.fOnGameoverInterstital, AdConstants.fOnGameoverShowAfterCount));
+		Assert.Equal(("false", "true", 3f), (AdConstants.fOnBecomeActiveBanner, AdConstants.fOnBecomeActiveInterstitial, AdConstants.fOnBecomeActiveShowAfterCount));
+		Assert.Equal(("true", 2f), (AdConstants.fOnGameoverInterstitial, AdConstants.fOnGameoverShowAfterCount));
 		Assert.Equal(("true", "true", "true", "false"), (AdConstants.fOnHalfSummaryMenuBanner, AdConstants.fOnMainMenuBanner, AdConstants.fOnPauseBanner, AdConstants.fOnPlayingBanner));
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.NotNull(Object.FindObjectOfType(typeof(MediationController)));

@@ -29,7 +29,7 @@ public class ServiceTests : GameTest
 	[Fact] // 24: fresh defaults, then every setting read back after a restart; locks close the modes again.
 	public void ProgressAndSettingsSurviveARestart()
 	{
-		Assert.True(G.shoudDisplayAds());
+		Assert.True(G.shouldDisplayAds());
 		Assert.False(G.isKnockoutUnlocked() || G.isTournamentUnlock() || G.isWorldcupUnlocked() || G.hasTutorialPlayed("HowToPlay"));
 		Assert.Equal((50, "", 1), (G.getCoins(), G.getPlayerName(), G.getPlayerAge()));
 		G.disableAds(); G.unlockKnockout(); G.unLockTournament(); G.unlockWorldCup();
@@ -38,7 +38,7 @@ public class ServiceTests : GameTest
 		PlayerPrefs.SetString("playerName", "Ann"); PlayerPrefs.SetInt("playerAge", 12);
 		Restart();
 		G.mySelectedTeam = ""; G.loadMySelectedTeam();
-		Assert.False(G.shoudDisplayAds() || G.hasTutorialPlayed("TeamSelect"));
+		Assert.False(G.shouldDisplayAds() || G.hasTutorialPlayed("TeamSelect"));
 		Assert.True(G.isKnockoutUnlocked() && G.isTournamentUnlock() && G.isWorldcupUnlocked() && G.hasTutorialPlayed("HowToPlay"));
 		Assert.Equal((170, "Spain", "Ann", 12), (G.getCoins(), G.mySelectedTeam, G.getPlayerName(), G.getPlayerAge()));
 		G.lockKnockout(); G.LockTournament(); G.lockWorldCup();
@@ -246,9 +246,9 @@ public class ServiceTests : GameTest
 	public void AdManagerAppliesTheStateSettings()
 	{
 		AdManager ads = Open("Ads/MediationController").GetComponent<AdManager>();
-		A.fOnMainMenuBanner = "true"; A.fOnMainMenuInterstital = A.fOnMainMenuVideo = "false"; A.fOnMainMenuShowAfterCount = 1;
-		A.fOnGameoverBanner = "false"; A.fOnGameoverInterstital = "true"; A.fOnGameoverVideo = "false"; A.fOnGameoverShowAfterCount = 2;
-		A.fOnPauseBanner = A.fOnPauseInterstital = "false"; A.fOnPauseVideo = "true"; A.fOnPauseShowAfterCount = 1;
+		A.fOnMainMenuBanner = "true"; A.fOnMainMenuInterstitial = A.fOnMainMenuVideo = "false"; A.fOnMainMenuShowAfterCount = 1;
+		A.fOnGameoverBanner = "false"; A.fOnGameoverInterstitial = "true"; A.fOnGameoverVideo = "false"; A.fOnGameoverShowAfterCount = 2;
+		A.fOnPauseBanner = A.fOnPauseInterstitial = "false"; A.fOnPauseVideo = "true"; A.fOnPauseShowAfterCount = 1;
 		ads.ChangeState();
 		A.currentState = A.States.OnGameOver;
 		for (int i = 0; i < 4; i++) ads.ChangeState();
