@@ -74,13 +74,13 @@ public class AndroidNativeConstants : MonoBehaviour {
 	/// </summary>
 	static bool CheckPackageAppIsPresent(string package)
 	{
-		AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		AndroidJavaObject pm = currentActivity.Call<AndroidJavaObject>("getPackageManager");		
-		AndroidJavaObject mApps  = pm.Call<AndroidJavaObject>("getInstalledPackages",0);
-		int size = mApps.Call<int>("size");
+		AndroidJavaObject installedPackages  = pm.Call<AndroidJavaObject>("getInstalledPackages",0);
+		int size = installedPackages.Call<int>("size");
 		for(int i = 0; i< size; i++){
-			AndroidJavaObject app = mApps.Call<AndroidJavaObject>("get", i );
+			AndroidJavaObject app = installedPackages.Call<AndroidJavaObject>("get", i );
 			string PackageName = app.Get<string>("packageName");
 			
 			if(PackageName.CompareTo(package) == 0)

@@ -305,9 +305,9 @@ public class Camera_Game : MonoBehaviour {
             objectPos = sph.transform.position;
         }
         
-        Vector3 right = GetComponent<Camera>().transform.position - objectPos;
+        Vector3 toCamera = GetComponent<Camera>().transform.position - objectPos;
         
-        var hits = Physics.RaycastAll(objectPos, right.normalized, 2000);
+        var hits = Physics.RaycastAll(objectPos, toCamera.normalized, 2000);
         
         foreach (RaycastHit hit in hits)
         {

@@ -21,7 +21,7 @@ public class EquipItems : MonoBehaviour
 			}
 
 			// Random.Range with ints excludes the maximum, so quality is one of 0 to 11.
-			int itemCloneCount = 12;
+			int qualityCount = 12;
 
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
@@ -31,7 +31,7 @@ public class EquipItems : MonoBehaviour
 				if (baseItem != null)
 				{
 					InvGameItem item = new InvGameItem(id, baseItem);
-					item.quality = (InvGameItem.Quality)Random.Range(0, itemCloneCount);
+					item.quality = (InvGameItem.Quality)Random.Range(0, qualityCount);
 					item.itemLevel = NGUITools.RandomRange(baseItem.minItemLevel, baseItem.maxItemLevel);
 					equip.Equip(item);
 				}

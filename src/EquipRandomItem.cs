@@ -21,7 +21,7 @@ public class EquipRandomItem : MonoBehaviour
 		if (list.items.Count == 0) return;
 
 		// Quality is drawn from 0 to 11, the same as EquipItems.
-		int itemCloneCount = 12;
+		int qualityCount = 12;
 
 		// Pick a random item from the database
 		int index = Random.Range(0, list.items.Count);
@@ -29,7 +29,7 @@ public class EquipRandomItem : MonoBehaviour
 
 		// Clone the item and set a random quality and item level
 		InvGameItem gi = new InvGameItem(index, item);
-		gi.quality = (InvGameItem.Quality)Random.Range(0, itemCloneCount);
+		gi.quality = (InvGameItem.Quality)Random.Range(0, qualityCount);
 		gi.itemLevel = NGUITools.RandomRange(item.minItemLevel, item.maxItemLevel);
 
 		// Equip the random item

@@ -61,13 +61,13 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 			nextMatchButton.SetActive(true);
 
 			print("KO Match Number: "+koGameConstants.suddenDeathMatchNumber);
-			int coinsearn = koGameConstants.coinsToWinSuddenDeathMatch;
+			int winBonus = koGameConstants.coinsToWinSuddenDeathMatch;
 			
-			print("Win Bonus: "+coinsearn);	
-			coinsEarn.text=coinsearn.ToString();
-			coinsEarn.gameObject.GetComponent<NGUICountingLabelScript>().endingValue=coinsearn;
-			GameConstants.updateCoins(GameConstants.getCoins()+coinsearn);
-			coinsearn=0;
+			print("Win Bonus: "+winBonus);	
+			coinsEarn.text=winBonus.ToString();
+			coinsEarn.gameObject.GetComponent<NGUICountingLabelScript>().endingValue=winBonus;
+			GameConstants.updateCoins(GameConstants.getCoins()+winBonus);
+			winBonus=0;
 
 			// Match 8 is the last of suddenDeathTotalMatches, so winning it ends the tournament
 			// and shows the victory menu instead.

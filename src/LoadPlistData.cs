@@ -81,16 +81,16 @@ public class LoadPlistData : MonoBehaviour {
 			} else {
 				doc.LoadXml (androidXmlDataFile.text);
 			}
-			XmlNodeList Values = doc.GetElementsByTagName ("dict");
+			XmlNodeList dicts = doc.GetElementsByTagName ("dict");
 
-			for (int i=0; i < Values.Count; i++) {
-					XmlNode tempNode = Values[i];
-					XmlNodeList levelcontent = tempNode.ChildNodes;
+			for (int i=0; i < dicts.Count; i++) {
+					XmlNode tempNode = dicts[i];
+					XmlNodeList entries = tempNode.ChildNodes;
 					// Every dict needs at least one child. An out-of-range XmlNodeList index gives
 					// null, and InnerText on it throws.
-					if (levelcontent [0].InnerText == "LocalNotifications") {
+					if (entries [0].InnerText == "LocalNotifications") {
 						StoreAdConstantsValues (tempNode.ChildNodes);
-					}else if(levelcontent[0].InnerText == "AdsPriority"){
+					}else if(entries[0].InnerText == "AdsPriority"){
 						StoreSetupValues(tempNode.ChildNodes);
 				}
 			}
@@ -106,14 +106,14 @@ public class LoadPlistData : MonoBehaviour {
 			ControllerScript.LoadGamePlayScene();
 		}
 
-		void StoreAdConstantsValues(XmlNodeList levelcontent){
-			for (int i=0; i < levelcontent.Count; i++) {
-				XmlNode tempNode = levelcontent[i];
+		void StoreAdConstantsValues(XmlNodeList entries){
+			for (int i=0; i < entries.Count; i++) {
+				XmlNode tempNode = entries[i];
 				if( tempNode.InnerText == "Extras"){
 					// Property lists store a key and its value as sibling nodes, so i++ steps to
 					// the value node.
 					i++;
-					tempNode = levelcontent[i];
+					tempNode = entries[i];
 					XmlNodeList ValuesInside = tempNode.ChildNodes;
 
 				}else if(tempNode.InnerText == "storeAppID"){
@@ -121,12 +121,12 @@ public class LoadPlistData : MonoBehaviour {
  			}
 		}
 
-		void StoreSetupValues(XmlNodeList levelcontent){
-			for (int i=0; i < levelcontent.Count; i++) {
-				XmlNode tempNode = levelcontent[i];
+		void StoreSetupValues(XmlNodeList entries){
+			for (int i=0; i < entries.Count; i++) {
+				XmlNode tempNode = entries[i];
 				if( tempNode.InnerText == "AdsPriority"){
 					i++;
-					tempNode = levelcontent[i];
+					tempNode = entries[i];
 					XmlNodeList values = tempNode.ChildNodes;
 					interstitialSetupValues(i,values);
 					

@@ -39,9 +39,9 @@ public class MenuMusicController : MonoBehaviour {
 	
 	public void play(){
 		if(ControllerScript.isSoundOn()){
-		int length = Random.Range(0, menuMusicLoop.Length);
+		int index = Random.Range(0, menuMusicLoop.Length);
 		if(!gameObject.GetComponent<AudioSource>().isPlaying){
-		gameObject.GetComponent<AudioSource>().clip = menuMusicLoop[length];
+		gameObject.GetComponent<AudioSource>().clip = menuMusicLoop[index];
 		gameObject.GetComponent<AudioSource>().Play();
 		}
 		}

@@ -15,7 +15,7 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 	public GameObject nextBtn;
 	public GameObject arrow;
 	
-	string f3Name;
+	string teamName;
 	string[] teamNamesArray = ControllerScript.getArrayOfTeams ();
 	
 	// Use this for initialization
@@ -32,11 +32,11 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 		// unlocked, and the current one pulses yellow. The number must be at least 1.
 		if (koGameConstants.suddenDeathMatchNumber < 9) 
 		{
-			for (int baaba=0; baaba<koGameConstants.suddenDeathMatchNumber; baaba++) 
+			for (int i=0; i<koGameConstants.suddenDeathMatchNumber; i++) 
 			{
 
-				locked[baaba].SetActive(false);
-				iTween.ScaleFrom(flags[baaba].gameObject, iTween.Hash("x",0,"y",0,"z",0, "Time",0.6f, "ignoretimescale",true, "EaseType","easeOutBounce"));
+				locked[i].SetActive(false);
+				iTween.ScaleFrom(flags[i].gameObject, iTween.Hash("x",0,"y",0,"z",0, "Time",0.6f, "ignoretimescale",true, "EaseType","easeOutBounce"));
 
 			}
 			iTween.ScaleTo(flags[koGameConstants.suddenDeathMatchNumber-1].gameObject.transform.GetChild(0).gameObject, iTween.Hash("x",1.08f,"y",1.08f,"z",1f, "Time",0.6f, "ignoretimescale",true, "EaseType","linear", "looptype","pingpong"));
@@ -48,9 +48,9 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 		{
 			// 9 means all eight matches were won, so flags 0 to 7 are unlocked with no pulsing
 			// flag.
-			for (int baaba=0; baaba<koGameConstants.suddenDeathMatchNumber-1; baaba++) 
+			for (int i=0; i<koGameConstants.suddenDeathMatchNumber-1; i++) 
 			{
-				locked[baaba].SetActive(false);
+				locked[i].SetActive(false);
 			}
 		}
 		
@@ -62,14 +62,14 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 			
 			if (GameConstants.mySelectedTeam!=teamNamesArray[i]) 
 			{
-				f3Name=teamNamesArray[i];
+				teamName=teamNamesArray[i];
 				flags[Mathf.Abs((i-8))].spriteName=teamNamesArray[i];
 			}else 
 			{
-				f3Name="Austrailia";
+				teamName="Austrailia";
 				flags[Mathf.Abs((i-8))].spriteName="Austrailia";
 			}
-			playerNames[Mathf.Abs((i-8))].text=f3Name.Substring(0,3).ToUpper();
+			playerNames[Mathf.Abs((i-8))].text=teamName.Substring(0,3).ToUpper();
 			
 			
 		}

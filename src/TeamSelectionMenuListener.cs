@@ -17,10 +17,10 @@ public class TeamSelectionMenuListener : MonoBehaviour
 	public UIToggle option3; 
 	
 
-	string name;
+	string playerName;
 	int age;
 
-	int uiflag=0;
+	int teamIndex=0;
 	public GameObject closeBtn;
     public Transform CountryWidget;
 
@@ -42,11 +42,11 @@ public class TeamSelectionMenuListener : MonoBehaviour
         foreach (Transform child in CountryWidget)
 		{
 
-			child.name=arrayOfTeamLogo[uiflag];
+			child.name=arrayOfTeamLogo[teamIndex];
 
-			child.GetComponent<UISprite>().spriteName=arrayOfTeamLogo[uiflag];
-			child.GetComponent<UIButton>().normalSprite=arrayOfTeamLogo[uiflag];
-			uiflag++;
+			child.GetComponent<UISprite>().spriteName=arrayOfTeamLogo[teamIndex];
+			child.GetComponent<UIButton>().normalSprite=arrayOfTeamLogo[teamIndex];
+			teamIndex++;
 		}
 
 
@@ -181,13 +181,13 @@ public class TeamSelectionMenuListener : MonoBehaviour
 		{
 			if (nameLabel.text!=string.Empty)
 			{
-				name=nameLabel.text;
-				PlayerPrefs.SetString("playerName",name);
+				playerName=nameLabel.text;
+				PlayerPrefs.SetString("playerName",playerName);
 			}
 			else
 			{
-				name="Name";
-				PlayerPrefs.SetString("playerName",name);
+				playerName="Name";
+				PlayerPrefs.SetString("playerName",playerName);
 			}
 			
 			PlayerPrefs.SetInt("playerAge",age);

@@ -71,10 +71,10 @@ public class wcGroupStage : MonoBehaviour
 		tournament4.initialize(wcGameConstants.wcPlayingTeams,12,15);
 		if(wcGameConstants.wcMatchNumber>=1)
 		{
-			tournament1.wcTeams.Sort(new sortPlayerStatsSpeed());
-			tournament2.wcTeams.Sort(new sortPlayerStatsSpeed());
-			tournament3.wcTeams.Sort(new sortPlayerStatsSpeed());
-			tournament4.wcTeams.Sort(new sortPlayerStatsSpeed());
+			tournament1.wcTeams.Sort(new sortTeamsByPoints());
+			tournament2.wcTeams.Sort(new sortTeamsByPoints());
+			tournament3.wcTeams.Sort(new sortTeamsByPoints());
+			tournament4.wcTeams.Sort(new sortTeamsByPoints());
 		}
 		gA.SetActive(true);
 		gB.SetActive(false);
@@ -203,7 +203,7 @@ public class wcGroupStage : MonoBehaviour
 		d1=wcGroupD[0].GetComponentInChildren<UISprite>().spriteName;
 		d2=wcGroupD[1].GetComponentInChildren<UISprite>().spriteName;	
 	}
-	private class sortPlayerStatsSpeed : IComparer {
+	private class sortTeamsByPoints : IComparer {
 			int IComparer.Compare( System.Object a, System.Object b ) 
 			{
 				tournamentTeam tA = (tournamentTeam)a;
