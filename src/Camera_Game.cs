@@ -175,8 +175,6 @@ public class Camera_Game : MonoBehaviour {
 
                     mainCam.position = mainCam.rotation * Vector3.back * (targetOffsetPos.z+5f) + ball.position + Vector3.up;
 
-                    Vector3 currentTarget = Vector3.Lerp(oldTarget,target,0.04f);
-
                 }
                 
                 // player whack the ball for scoring
@@ -228,8 +226,6 @@ public class Camera_Game : MonoBehaviour {
                     target = new Vector3(ball.position.x,mainCam.position.y,ball.position.z);
 
                     mainCam.position = mainCam.rotation * Vector3.back * targetOffsetPos.z + ball.position + Vector3.up*3f;
-
-                    Vector3 currentTarget = Vector3.Lerp(oldTarget,target,0.04f);
                 }
                 
             // follows the ball owner
@@ -314,8 +310,6 @@ public class Camera_Game : MonoBehaviour {
             if (hit.collider.GetComponent<Renderer>() != null)
             {
                 Renderer r = hit.collider.GetComponent<Renderer>();
-                
-                string name = r.gameObject.name;
                 
                 r.material.shader = Shader.Find ("Transparent/Diffuse");
                 

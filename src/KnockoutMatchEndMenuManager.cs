@@ -67,7 +67,6 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 			coinsEarn.text=winBonus.ToString();
 			coinsEarn.gameObject.GetComponent<NGUICountingLabelScript>().endingValue=winBonus;
 			GameConstants.updateCoins(GameConstants.getCoins()+winBonus);
-			winBonus=0;
 
 			// Match 8 is the last of suddenDeathTotalMatches, so winning it ends the tournament
 			// and shows the victory menu instead.

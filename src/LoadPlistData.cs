@@ -114,7 +114,6 @@ public class LoadPlistData : MonoBehaviour {
 					// the value node.
 					i++;
 					tempNode = entries[i];
-					XmlNodeList ValuesInside = tempNode.ChildNodes;
 
 				}else if(tempNode.InnerText == "storeAppID"){
 				}

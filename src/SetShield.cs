@@ -13,8 +13,8 @@ public class SetShield : MonoBehaviour
 		string team = PlayerPrefs.GetString (localOrVisiting);
 		
 		Sprite newShield = Resources.Load<Sprite>("Textures/Shield_"+team);
-		// The cast needs a SpriteRenderer on this object.
-		SpriteRenderer renderer = ((SpriteRenderer)GetComponent<Renderer>());
+		// Needs a SpriteRenderer on this object.
+		SpriteRenderer renderer = GetComponent<SpriteRenderer>();
 		
 		renderer.sprite = newShield;
 

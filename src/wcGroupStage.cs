@@ -98,8 +98,7 @@ public class wcGroupStage : MonoBehaviour
 		gB.SetActive(false);
 		gC.SetActive(false);
 		gD.SetActive(false);
-		teamNamesArray[0]=GameConstants.mySelectedTeam.ToString();
-		int j=0;
+		teamNamesArray[0]=GameConstants.mySelectedTeam;
 		wcTeamArray[0]=teamNamesArray[0];
 		for (int i=1;i<16;i++) {
             if(teamNamesArray[i].Equals(GameConstants.mySelectedTeam))
@@ -132,7 +131,7 @@ public class wcGroupStage : MonoBehaviour
 		}
 		a1=wcGroupA[0].GetComponentInChildren<UISprite>().spriteName;
 		a2=wcGroupA[1].GetComponentInChildren<UISprite>().spriteName;	
-		if(a2==GameConstants.mySelectedTeam.ToString())
+		if(a2==GameConstants.mySelectedTeam)
 		{
 			a1=wcGroupA[1].GetComponentInChildren<UISprite>().spriteName;
 			a2=wcGroupA[0].GetComponentInChildren<UISprite>().spriteName;
@@ -224,7 +223,7 @@ public class wcGroupStage : MonoBehaviour
 		groupA();groupB();groupC();groupD();
 		if(wcGameConstants.wcMatchNumber==3)
 		{
-			if(a1==GameConstants.mySelectedTeam.ToString()|| a2==GameConstants.mySelectedTeam.ToString())
+			if(a1==GameConstants.mySelectedTeam|| a2==GameConstants.mySelectedTeam)
 			{
 				Instantiate(Resources.Load("Menus/wcKnockOuts"));
 				Destroy(transform.root.gameObject);	

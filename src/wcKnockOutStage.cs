@@ -156,7 +156,7 @@ public class wcKnockOutStage : MonoBehaviour
 	{
 		GameModeManager.mode = GameModeManager.GameMode.QUARTERFINAL;
 		MenuManager.state = MenuManager.MenuState.WCKNOCKOUTS;
-		if(wcGameConstants.wcknockoutMatch==0 && qualifiers[0].spriteName.Equals(GameConstants.mySelectedTeam.ToString()))
+		if(wcGameConstants.wcknockoutMatch==0 && qualifiers[0].spriteName.Equals(GameConstants.mySelectedTeam))
 		{
 			GameConstants.tournamentOpponentTeam=qualifiers[1].spriteName;
 			ControllerScript.team2=GameConstants.tournamentOpponentTeam;
@@ -165,7 +165,7 @@ public class wcKnockOutStage : MonoBehaviour
 		}
 		if(wcGameConstants.wcknockoutMatch==1)
 		{
-			if(semiFinalist[0].spriteName.Equals(GameConstants.mySelectedTeam.ToString()))
+			if(semiFinalist[0].spriteName.Equals(GameConstants.mySelectedTeam))
 			{
 				GameConstants.tournamentOpponentTeam=semiFinalist[1].spriteName;
 				ControllerScript.team2=GameConstants.tournamentOpponentTeam;
@@ -180,7 +180,7 @@ public class wcKnockOutStage : MonoBehaviour
 		}
 		if(wcGameConstants.wcknockoutMatch==2)
 		{
-			if(Finalist[0].spriteName.Equals(GameConstants.mySelectedTeam.ToString()))
+			if(Finalist[0].spriteName.Equals(GameConstants.mySelectedTeam))
 			{
 				GameConstants.tournamentOpponentTeam=Finalist[1].spriteName;
 				ControllerScript.team2=GameConstants.tournamentOpponentTeam;
