@@ -70,7 +70,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 
 			// Match 8 is the last of suddenDeathTotalMatches, so winning it ends the tournament
 			// and shows the victory menu instead.
-			if(koGameConstants.suddenDeathMatchNumber==8)
+			if(koGameConstants.suddenDeathMatchNumber==koGameConstants.suddenDeathTotalMatches)
 			{
 
 				Destroy(nextMatchButton);

@@ -57,19 +57,19 @@ public class SuddenDeathTournamentScript : MonoBehaviour
 		// Teams 8 down to 1 fill flags 0 to 7 (index 8 - i), e.g. team 8 goes to flags[0]. The
 		// player's own team is swapped for "Austrailia". teamNamesArray needs at least 9 entries,
 		// and names need at least 3 characters.
-		for (int i=8; i>=1; i--) 
+		for (int i=koGameConstants.suddenDeathTotalMatches; i>=1; i--) 
 		{
 			
 			if (GameConstants.mySelectedTeam!=teamNamesArray[i]) 
 			{
 				teamName=teamNamesArray[i];
-				flags[Mathf.Abs((i-8))].spriteName=teamNamesArray[i];
+				flags[Mathf.Abs(i-koGameConstants.suddenDeathTotalMatches)].spriteName=teamNamesArray[i];
 			}else 
 			{
 				teamName="Austrailia";
-				flags[Mathf.Abs((i-8))].spriteName="Austrailia";
+				flags[Mathf.Abs(i-koGameConstants.suddenDeathTotalMatches)].spriteName="Austrailia";
 			}
-			playerNames[Mathf.Abs((i-8))].text=teamName.Substring(0,3).ToUpper();
+			playerNames[Mathf.Abs(i-koGameConstants.suddenDeathTotalMatches)].text=teamName.Substring(0,3).ToUpper();
 			
 			
 		}

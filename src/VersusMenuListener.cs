@@ -93,7 +93,7 @@ public class VersusMenuListener : MonoBehaviour {
 		} else if(GameModeManager.mode == GameModeManager.GameMode.STORY){
 			Instantiate(Resources.Load("Menus/SubStoryMenu"));
 		} else if(GameModeManager.mode == GameModeManager.GameMode.WORLDCUP||GameModeManager.mode == GameModeManager.GameMode.QUARTERFINAL){
-			if(wcGameConstants.wcMatchNumber == 3&&wcGameConstants.wcknockoutMatch>0){
+			if(wcGameConstants.wcMatchNumber == wcGameConstants.wcTotalMatches&&wcGameConstants.wcknockoutMatch>0){
 				Instantiate(Resources.Load("Menus/wcKnockOuts"));
 			} else {
 				Instantiate(Resources.Load("Menus/wcGroupStage"));

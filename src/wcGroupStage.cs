@@ -221,7 +221,7 @@ public class wcGroupStage : MonoBehaviour
 	{
 		wcGameConstants.wcSavetournamentStaticVariablesValue();
 		groupA();groupB();groupC();groupD();
-		if(wcGameConstants.wcMatchNumber==3)
+		if(wcGameConstants.wcMatchNumber==wcGameConstants.wcTotalMatches)
 		{
 			if(a1==GameConstants.mySelectedTeam|| a2==GameConstants.mySelectedTeam)
 			{

@@ -39,7 +39,7 @@ public class wcLooseAlert : MonoBehaviour {
 			{
 				wcGameConstants.wcknockoutMatch--;
 			}
-			else if(wcGameConstants.wcMatchNumber<=3 && wcGameConstants.wcknockoutMatch==0)
+			else if(wcGameConstants.wcMatchNumber<=wcGameConstants.wcTotalMatches && wcGameConstants.wcknockoutMatch==0)
 			{
 			}
 			ControllerScript.winningTeam= GameConstants.mySelectedTeam;
