@@ -61,14 +61,14 @@ using UnityEngine;
 			if( GUILayout.Button("Vungle") ){
 				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("Vungle");
 			}
-			if( GUILayout.Button("ChartbhoostVideo") ){
-				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("ChartbhoostVideo");
+			if( GUILayout.Button("ChartboostVideo") ){
+				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("ChartboostVideo");
 			}
 			if( GUILayout.Button("Admob") ){
 				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("Admob");
 			}
-			if( GUILayout.Button("Chartbhoost") ){
-				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("Chartbhoost");
+			if( GUILayout.Button("Chartboost") ){
+				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("Chartboost");
 			}
 			if( GUILayout.Button("Playhaven") ){
 				GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().testAds("Playhaven");
