@@ -121,22 +121,22 @@ public class VersusMenuListener : MonoBehaviour {
 	}
 	
 	public void LeftArrowClick(){
-		UILabel time = GameObject.FindGameObjectWithTag("TimeLabel").GetComponent<UILabel>();
-		int num = int.Parse(time.text);
+		UILabel timeLabel = GameObject.FindGameObjectWithTag("TimeLabel").GetComponent<UILabel>();
+		int num = int.Parse(timeLabel.text);
 		if(num>1){
 			num--;
 			ControllerScript.setGamePlayTimeFactor(num);
-			time.text = string.Empty+num;
+			timeLabel.text = string.Empty+num;
 		}
 	}
 	
 	public void RightArrowClick(){
-		UILabel time = GameObject.FindGameObjectWithTag("TimeLabel").GetComponent<UILabel>();
-		int num = int.Parse(time.text);
+		UILabel timeLabel = GameObject.FindGameObjectWithTag("TimeLabel").GetComponent<UILabel>();
+		int num = int.Parse(timeLabel.text);
 		if(num<5){
 			num++;
 			ControllerScript.setGamePlayTimeFactor(num);
-			time.text = string.Empty+num;
+			timeLabel.text = string.Empty+num;
 		}
 		
 	}
